@@ -134,7 +134,7 @@ namespace VFWWrapper
                     biSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(Definition.BITMAPINFOHEADER)),
                     biWidth = _imageSize.Width,
                     biHeight = _imageSize.Height,
-                    biPlanes = (short)1,
+                    biPlanes = (ushort)1,
                     biCompression = Definition.BI_RGB,
                     biSizeImage = (uint)(stride * _imageSize.Height),
                     biXPelsPerMeter = 0,
@@ -146,10 +146,10 @@ namespace VFWWrapper
                 switch (_type)
 				{
 					case AviBufferType.ARGB:
-						bmphdr.biBitCount = (short)32;
+						bmphdr.biBitCount = (ushort)32;
 						break;
 					case AviBufferType.RGB:
-						bmphdr.biBitCount = (short)24; 
+						bmphdr.biBitCount = (ushort)24; 
 						break;
 					default:
 						throw new UnknowTypeException();

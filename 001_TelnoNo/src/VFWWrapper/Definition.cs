@@ -210,6 +210,7 @@ namespace VFWWrapper
 		public const uint FACILITY_ITF = 4;
 
 		public const uint REGDB_E_CLASSNOTREG = 0x80040154;
+		public const uint BI_RGB = 0;
 		public static readonly uint AVIERR_OK = 0;
 		/// <summary>
 		/// These are set in the static constructor because they are computed by MAKE_AVIERR rather

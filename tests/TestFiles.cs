@@ -1,0 +1,18 @@
+using System;
+using System.IO;
+
+namespace TelnoNo.Tests
+{
+	/// <summary>
+	/// Scratch folders for the files a test makes.
+	/// </summary>
+	static class TestFiles
+	{
+		public static string NewFolder()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "telnono-tests", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+	}
+}
