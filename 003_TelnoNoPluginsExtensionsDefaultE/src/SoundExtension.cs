@@ -2,24 +2,6 @@ using TelnoNo.Plugins.Bases;
 
 namespace TelnoNo.Plugins.Extensions.DefaultExtMapping
 {
-    public class ExtMapSound
-    {
-        public string Filename;
-        public ExtMapSound(string _filename)
-        {
-            Filename = _filename;
-        }
-    }
-
-    public class ExtMapRSP
-    {
-        public string Filename;
-        public ExtMapRSP(string _filename)
-        {
-            Filename = _filename;
-        }
-    }
-
     //WAVE用
     public class wave : ExtensionMapping
     {
@@ -31,8 +13,8 @@ namespace TelnoNo.Plugins.Extensions.DefaultExtMapping
 
         public override object CreateObject(string _filename)
         {
-            // Both wave and mp3 return the TelnoNo.Others type rather than the ExtMapSound
-            // declared in this file, so callers see that type.
+            // Both wave and mp3 return the sound holder of TelnoNo.Others, so callers see that
+            // type.
             return new TelnoNo.Others.ExtMapSound(_filename);
         }
     }
