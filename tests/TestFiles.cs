@@ -15,4 +15,10 @@ namespace TelnoNo.Tests
 			return dir;
 		}
 	}
+
+	/// <summary>
+	/// Test classes that touch the shared ApplicationManager run one after another.
+	/// </summary>
+	[Xunit.CollectionDefinition("ApplicationManager")]
+	public class ApplicationManagerCollection {}
 }

@@ -120,6 +120,7 @@ namespace TelnoNo.Plugins.Extensions.TextObject
 			// The combo index is the outline mode value, 0 to 2.
 			this.textObject.FutiMode = this.cboFutiMode.SelectedIndex;
 			this.textObject.DrawImage();
+			ApplicationManager.GetInstance().PreviewManager.RefreshDraw();
 		}
 	}
 }
