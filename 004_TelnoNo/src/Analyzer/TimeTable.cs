@@ -66,6 +66,7 @@ namespace TelnoNo.Analyzer
 			{
 				EOS =0,
 				Sound=1,
+				Pause=2,
 			}
 		}
 	}

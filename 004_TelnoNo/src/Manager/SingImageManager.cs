@@ -5,7 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using TelnoNo.Analyzer;
-using TelnoNo.Analyzer.TimeTable;
+using static TelnoNo.Analyzer.TimeTable;
+using static TelnoNo.Analyzer.TimeTable.Unit;
 using TelnoNo.Singer;
 
 namespace TelnoNo.Manager

@@ -6,6 +6,7 @@ using TelnoNo.Singer;
 using TelnoNo.Analyzer;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using VFWWrapper;
 
 namespace TelnoNo.Manager
 {
@@ -23,7 +24,7 @@ namespace TelnoNo.Manager
 		}
 	}
 	/// <summary>
-	/// EndTime is in seconds and bounds the export loop. Inverse false flips each frame vertically
+	/// EndTime is in seconds and bounds the export loop. Inverse turns each frame upside down
 	/// before it is written. AutoResize fits the canvas into 512x384.
 	/// </summary>
 	class AviWriteOption
@@ -223,7 +224,8 @@ namespace TelnoNo.Manager
 				double scale = (scaleW<scaleH?scaleW:scaleH);
 				int posX = (int)((outSize.Width-inSize.Width*scale)/2);
 				int posY = (int)((outSize.Height - inSize.Height * scale) / 2);
-				Bitmap buf=ae.Open(_filename, FPS, outSize.Width, outSize.Height);
+				ae.Open(_filename, FPS, outSize, AviBufferType.RGB, null);
+				Bitmap buf=ae.Buffer;
 				OnAviWriteStart(EventArgs.Empty);
 				using (Graphics g = Graphics.FromImage(buf))
 				{
@@ -255,11 +257,11 @@ namespace TelnoNo.Manager
 						if (im != null)
 						{
 							g.DrawImage(im, posX, posY, (int)(inSize.Width * scale), (int)(inSize.Height * scale));
-							if (!_option.Inverse)
+							if (_option.Inverse)
 							{
 								buf.RotateFlip(RotateFlipType.Rotate180FlipX);
 							}
-							ae.AddFrame();
+							ae.WriteBuffer();
 						}
 						// Progress is time over EndTime, so it reaches 1.0 only on a frame at
 						// exactly EndTime.

@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using TelnoNo.Analyzer;
+using TelnoNo.Manager;
+using TelnoNo.RsiEditor;
+using TelnoNo.Singer;
+using Xunit;
+
+namespace TelnoNo.Tests
+{
+	public class TelnoNoTests
+	{
+		/// <summary>
+		/// song.vsq with one track, ボーカル, holding the notes (tick, length, lyric, phonemes).
+		/// </summary>
+		static string Vsq(string dir, int _eos, params (int tick, int len, string lyric, string sound)[] notes)
+			=> VsqFile.Write(Path.Combine(dir, "song.vsq"), ("ボーカル", VsqFile.Text(_eos, notes)));
+
+		static readonly Point Eye = new Point(16, 12), Mouth = new Point(48, 36), Middle = new Point(32, 24);
+
+		/// <summary>
+		/// A 64x48 singer saved by RsiEditor's RsiManager: grey base, eyes of three blues at Eye,
+		/// each mouth its own colour at Mouth.
+		/// </summary>
+		static SingerConfig Singer(string dir)
+		{
+			void Png(string name, Color c, Rectangle r)
+			{
+				using (Bitmap bmp = new Bitmap(64, 48))
+				using (Graphics g = Graphics.FromImage(bmp))
+				{
+					g.Clear(Color.Transparent);
+					using (SolidBrush b = new SolidBrush(c)) g.FillRectangle(b, r);
+					bmp.Save(Path.Combine(dir, name + ".png"));
+				}
+			}
+			Png("base", Color.Gray, new Rectangle(0, 0, 64, 48));
+			RsiManager rsi = new RsiManager { Eshi = "テスト歌手", BaseWidth = "64", BaseHeight = "48", Base = "base.png" };
+			var eyes = new[] { ("normal", Color.Blue), ("thin", Color.Cyan), ("close", Color.Navy) };
+			var mouths = new[] { ("a", Color.Red), ("aa", Color.Orange), ("i", Color.Green), ("u", Color.Yellow),
+				("e", Color.Purple), ("o", Color.Brown), ("n", Color.Black), ("xo", Color.Pink) };
+			foreach (var (n, c) in eyes) Png("eye_" + n, c, new Rectangle(8, 8, 16, 8));
+			foreach (var (n, c) in mouths) Png("mouth_" + n, c, new Rectangle(40, 32, 16, 8));
+			rsi.EyeNormal = "eye_normal.png"; rsi.EyeThin = "eye_thin.png"; rsi.EyeClose = "eye_close.png";
+			rsi.MouthA = "mouth_a.png"; rsi.MouthAa = "mouth_aa.png"; rsi.MouthI = "mouth_i.png"; rsi.MouthU = "mouth_u.png";
+			rsi.MouthE = "mouth_e.png"; rsi.MouthO = "mouth_o.png"; rsi.MouthN = "mouth_n.png"; rsi.MouthXo = "mouth_xo.png";
+
+			// Save ends with a modal "保存しました" box; a timer inside its loop closes it.
+			var closer = new System.Windows.Forms.Timer { Interval = 200 };
+			closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Close(); };
+			closer.Start();
+			Assert.True(rsi.Save(Path.Combine(dir, "config.xml")));
+			closer.Dispose();
+			return new SingerConfig(Path.Combine(dir, "config.xml"), dir);
+		}
+
+		static int Argb(Image im, Point p) => ((Bitmap)im).GetPixel(p.X, p.Y).ToArgb();
+
+		[Fact]
+		public void VsqReaderListsTracksAndNoteTable()
+		{
+			VSQReader vsq = new VSQReader(Vsq(TestFiles.NewFolder(), 1920, (480, 480, "あ", "a"), (1440, 480, "か", "k a")));
+
+			Track track = Assert.Single(vsq.Tracks);
+			Assert.Equal("1 - ボーカル", track.ToString());
+			Assert.Equal(new[] { 480, 1440, 1920 }, track.GetTimeTable().GetTimes());
+			TimeTable.Unit ka = track.GetTimeTable().GetUnit(1440);
+			Assert.Equal(("か", "k a", 480, TimeTable.Unit.UnitType.Sound), (ka.Text, ka.Sound, ka.Length, ka.Type));
+			Assert.Equal(TimeTable.Unit.UnitType.EOS, track.GetTimeTable().GetUnit(1920).Type);
+			// 自動設定 uses the length: 1920 ticks at 0.5 s a beat of 480.
+			Assert.Equal(2.0, track.GetLength(), 6);
+		}
+
+		[Fact]
+		public void FileThatIsNotAVsqIsRefused()
+		{
+			string dir = TestFiles.NewFolder();
+			File.WriteAllText(Path.Combine(dir, "a.txt"), "not a vsq");
+			Assert.ThrowsAny<Exception>(() => new VSQReader(Path.Combine(dir, "a.txt")));
+			// A MIDI file whose track has no [EventList] text.
+			string midi = Vsq(dir, 0);
+			byte[] data = File.ReadAllBytes(midi);
+			int at = Encoding.ASCII.GetString(data).IndexOf("[EventList]");
+			data[at + 1] = (byte)'X';
+			File.WriteAllBytes(midi, data);
+			Assert.ThrowsAny<Exception>(() => new VSQReader(midi));
+		}
+
+		/// <summary>
+		/// The mouth follows the note's phoneme (a note over 0.3 s opens with its first phoneme for
+		/// its first eighth), the rest image "nn" shows between notes, and the auto eyes blink;
+		/// the manual eye and mouth sets, whose triggers are off, are not drawn over them.
+		/// </summary>
+		[Fact]
+		public void SingImageManagerDrawsPhonemeMouthRestAndBlink()
+		{
+			string dir = TestFiles.NewFolder();
+			SingerConfig singer = Singer(dir);
+			Track track = new VSQReader(Vsq(dir, 1920, (480, 480, "あ", "a"), (1440, 480, "か", "k a"))).Tracks[0];
+			Assert.Equal(("テスト歌手", new Size(64, 48), true), (singer.ToString(), singer.GetSize(), singer.HasMouthImages()));
+
+			using (SingImageManager sim = new SingImageManager(singer, track))
+			{
+				var seen = new List<int[]>();
+				foreach (double t in new[] { 0.35, 0.75, 1.2, 1.52, 1.8 })
+				{
+					Image im = sim.GetImage(t);
+					seen.Add(new[] { Argb(im, Eye), Argb(im, Mouth), Argb(im, Middle) });
+				}
+				int[] Frame(Color eye, Color mouth) => new[] { eye.ToArgb(), mouth.ToArgb(), Color.Gray.ToArgb() };
+				Assert.Equal(new[] {
+					Frame(Color.Navy, Color.Black),		// before the first note: rest; blink frame 2 (closed)
+					Frame(Color.Blue, Color.Orange),	// あ: "a" is mapped to the image "aa"
+					Frame(Color.Blue, Color.Black),		// between the notes: rest
+					Frame(Color.Blue, Color.Pink),		// head of か: "k" is mapped to "xo"
+					Frame(Color.Blue, Color.Orange),	// rest of か: "a"
+				}, seen);
+			}
+		}
+
+		[Fact]
+		public void ExportAviWritesAFrameEachTwentyFourthUpToTheEndTime()
+		{
+			string dir = TestFiles.NewFolder();
+			string avi = Path.Combine(dir, "out.avi");
+			using (ViewManager view = new ViewManager(new Size(64, 48)))
+			{
+				view.AddSinger(new Point(0, 0), 1.0, Singer(dir), new VSQReader(Vsq(dir, 960, (480, 480, "あ", "a"))).Tracks[0]);
+				Assert.True(view.ExportAVI(avi, new AviWriteOption { EndTime = 1.0, Inverse = false }, false));
+			}
+			byte[] data = File.ReadAllBytes(avi);
+			int avih = Encoding.ASCII.GetString(data).IndexOf("avih") + 8;
+			// dwTotalFrames, dwWidth, dwHeight: frames 0/24 .. 24/24 s, resized to 512x384.
+			Assert.Equal((25, 512, 384), (BitConverter.ToInt32(data, avih + 16), BitConverter.ToInt32(data, avih + 32), BitConverter.ToInt32(data, avih + 36)));
+			// First frame, rows bottom-up, BGR: the grey middle and, upright, the blue eye at (128, 96).
+			int frame = Encoding.ASCII.GetString(data).IndexOf("00db") + 8;
+			byte[] Pixel(int x, int y) => data.Skip(frame + (383 - y) * 512 * 3 + x * 3).Take(3).ToArray();
+			Assert.Equal(new byte[] { 128, 128, 128, 255, 0, 0 }, Pixel(256, 192).Concat(Pixel(128, 96)));
+		}
+
+		[Fact]
+		public void PlayClockRunsFromStartUntilStop()
+		{
+			using (ViewManager view = new ViewManager(new Size(64, 48)))
+			{
+				Assert.Equal(-1, view.GetTime());
+				view.Start();
+				Thread.Sleep(200);
+				Assert.InRange(view.GetTime(), 0.15, 5.0);
+				view.Stop();
+				Assert.Equal(-1, view.GetTime());
+			}
+		}
+
+		/// <summary>
+		/// A hand-written file: the root names parts defined after it, "x, y" values carry spaces,
+		/// an Animation slot no Image fills holds the one before, a part whose trigger is off is
+		/// not drawn, and a file without Mouths has no mouth images.
+		/// </summary>
+		[Fact]
+		public void ConfigResolvesForwardNamesSpacesHeldSlotsAndOffTriggers()
+		{
+			string dir = TestFiles.NewFolder();
+			foreach (var (name, c) in new[] { ("r", Color.Red), ("g", Color.Green), ("b", Color.Blue) })
+				using (Bitmap bmp = new Bitmap(4, 4))
+				{
+					using (Graphics g = Graphics.FromImage(bmp)) g.Clear(c);
+					bmp.Save(Path.Combine(dir, name + ".png"));
+				}
+			string file = Path.Combine(dir, "config.xml");
+			File.WriteAllText(file, "<SingerConfig><Title>手</Title><Size>10, 10</Size><RootImageName>root</RootImageName><Images>" +
+				"<Set name=\"root\" size=\"10, 10\" count=\"3\"><Image index=\"0\" imageName=\"anim\" offset=\"0, 0\"/>" +
+				"<Image index=\"1\" imageName=\"hidden\" offset=\"0,0\"/><Image index=\"2\" imageName=\"moved\" offset=\" 6 , 6 \"/></Set>" +
+				"<Animation name=\"anim\" size=\"4,4\" count=\"3\" interval=\"1\"><Image index=\"0\" imageName=\"red\"/></Animation>" +
+				"<Image name=\"red\" path=\"r.png\" size=\"4,4\"/><Image name=\"hidden\" path=\"g.png\" size=\"4,4\" trigger=\"off\"/>" +
+				"<Image name=\"moved\" path=\"b.png\" size=\"4, 4\" center=\"1, 1\"/></Images>" +
+				"<Triggers><Trigger name=\"off\" group=\"x\"/></Triggers></SingerConfig>");
+			SingerConfig config = new SingerConfig(file, dir);
+			Assert.False(config.HasMouthImages());
+
+			SingerImageBase root = config.GetRootImage();
+			root.SetTime(2.5, null, null);
+			Image im = root.GetImage();
+			Assert.Equal(new[] { Color.Red, Color.Red, Color.Blue }.Select(c => c.ToArgb()),
+				new[] { new Point(0, 0), new Point(3, 3), new Point(5, 5) }.Select(p => Argb(im, p)));
+			Assert.Equal(0, ((Bitmap)im).GetPixel(9, 9).A);
+		}
+
+		[Fact]
+		public void ConfigThatIsNotASingerFileThrows()
+		{
+			string dir = TestFiles.NewFolder();
+			string head = "<SingerConfig><Title>t</Title><Size>8,8</Size><RootImageName>root</RootImageName>";
+			foreach (string xml in new[] { "<Other/>", "<SingerConfig><Images/></SingerConfig>",
+				head + "<Images><Set name=\"root\" size=\"8,8\" count=\"1\"><Image index=\"0\" imageName=\"none\"/></Set></Images></SingerConfig>",
+				head + "<Images><Set name=\"root\" size=\"8,8\" count=\"2\"/></Images></SingerConfig>" })
+			{
+				File.WriteAllText(Path.Combine(dir, "config.xml"), xml);
+				Assert.ThrowsAny<Exception>(() => new SingerConfig(Path.Combine(dir, "config.xml"), dir));
+			}
+		}
+	}
+}
