@@ -38,7 +38,8 @@ namespace TelnoNo.Managers
 				{
 					buffer.Dispose();
 				}
-				buffer = new Bitmap(Size.Width, Size.Height, PixelFormat.Format32bppArgb);
+				// 乗算済み：libgdiplus は描いた後の 32bppArgb を RotateFlip で上下反転できない（AVI出力の上下反転）
+				buffer = new Bitmap(Size.Width, Size.Height, PixelFormat.Format32bppPArgb);
 			}
 
 			List<TimeUnit> units = application.TimeLineManager.TimeUnits.FindAll(

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using TelnoNo.Managers;
-using TelnoNo.UserInterface.Components;
 using VFWWrapper;
-using Avi;
 
 namespace TelnoNo.Plugins.Extensions.Avi
 {
