@@ -73,12 +73,9 @@ namespace TelnoNo.Tests
 			Assert.Equal(3, chunks["00db"].Count());
 			Assert.Equal(3 * 16, chunks["idx1"].Single().Length);
 			// Bottom-up rows: the last row of the first frame is the picture's top row (red), the first row is blue.
-			// Not for ARGB: under Mono, libgdiplus 6.1 RotateFlip leaves a 32bpp ARGB bitmap that a Graphics
-			// drew on as it is, so those frames come out upside down.
 			byte[] frame = chunks["00db"].First();
 			Assert.Equal(3 * stride, frame.Length);
-			if (type == AviBufferType.RGB)
-				Assert.Equal(new byte[] { 0, 0, 255, 255, 0, 0 }, frame.Skip(2 * stride).Take(3).Concat(frame.Take(3)));
+			Assert.Equal(new byte[] { 0, 0, 255, 255, 0, 0 }, frame.Skip(2 * stride).Take(3).Concat(frame.Take(3)));
 		}
 
 		[Fact]

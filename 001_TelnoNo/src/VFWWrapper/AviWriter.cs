@@ -42,7 +42,9 @@ namespace VFWWrapper
 			switch (_type)
             {
 				case AviBufferType.ARGB:
-					pixelFormat = PixelFormat.Format32bppArgb;
+					// Premultiplied, since libgdiplus (Mono) can't RotateFlip a 32bppArgb bitmap that was drawn on;
+					// WriteBuffer reads it back as straight ARGB.
+					pixelFormat = PixelFormat.Format32bppPArgb;
 					break;
 			    case AviBufferType.RGB:
 				    pixelFormat = PixelFormat.Format24bppRgb;
@@ -192,7 +194,7 @@ namespace VFWWrapper
 			if(!isOpened) throw new NotOpendException();
 			// コーディング
 			buffer.RotateFlip(RotateFlipType.Rotate180FlipX);
-			BitmapData bitmapData = buffer.LockBits(new Rectangle(0,0,buffer.Width,buffer.Height),ImageLockMode.ReadOnly,buffer.PixelFormat);
+			BitmapData bitmapData = buffer.LockBits(new Rectangle(0,0,buffer.Width,buffer.Height),ImageLockMode.ReadOnly,buffer.PixelFormat == PixelFormat.Format32bppPArgb ? PixelFormat.Format32bppArgb : buffer.PixelFormat);
 			// Each frame goes at the next position in the stream and is marked as a key frame.
 			int wfRtn = Definition.AVIStreamWrite(pOut,count,1,bitmapData.Scan0,bitmapData.Stride * bitmapData.Height,Definition.AVIIF_KEYFRAME,IntPtr.Zero,IntPtr.Zero);
 			if(wfRtn != Definition.AVIERR_OK)
