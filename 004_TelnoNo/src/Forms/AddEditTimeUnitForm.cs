@@ -174,6 +174,7 @@ namespace TelnoNo.Forms
             this.textBoxSukeSuke.Size = new System.Drawing.Size(57, 19);
             this.textBoxSukeSuke.TabIndex = 7;
             this.textBoxSukeSuke.Text = "0";
+            this.textBoxSukeSuke.Validating += new System.ComponentModel.CancelEventHandler(this.textBoxSukeSuke_Validating);
             // 
             // radioButtonStartNow
             // 
@@ -351,6 +352,7 @@ namespace TelnoNo.Forms
             this.textBoxSukeSukeEnd.Size = new System.Drawing.Size(57, 19);
             this.textBoxSukeSukeEnd.TabIndex = 10;
             this.textBoxSukeSukeEnd.Text = "0";
+            this.textBoxSukeSukeEnd.Validating += new System.ComponentModel.CancelEventHandler(this.textBoxSukeSukeEnd_Validating);
             // 
             // radioButtonEndNow
             // 
@@ -456,6 +458,7 @@ namespace TelnoNo.Forms
             this.textBoxEndScale.Size = new System.Drawing.Size(57, 19);
             this.textBoxEndScale.TabIndex = 0;
             this.textBoxEndScale.Text = "1.0";
+            this.textBoxEndScale.Validating += new System.ComponentModel.CancelEventHandler(this.textBoxEndScale_Validating);
             // 
             // label17
             // 
