@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 
+// The forms of the tests (dialogs driven by timers, message boxes closed by them) share one
+// message loop: the tests run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TelnoNo.Tests
 {
 	/// <summary>

@@ -2,7 +2,6 @@ using System;
 using TelnoNo.Plugins.Extensions.VSQ.Analyzer;
 using TelnoNo.RSTimeTable;
 using TelnoNo.Managers;
-using TelnoNo.Loggers;
 
 namespace TelnoNo.Plugins.Extensions.VSQ
 {

@@ -5,7 +5,7 @@ namespace TelnoNo.Plugins.Extensions.VSQ.Analyzer
   /// <summary>
   /// Timing table for a sequence file, queried by time position.
   /// </summary>
-  public interface IVSQTimeTable
+  interface IVSQTimeTable
   {
     IList<int> GetTimes();
     IList<VSQTimeUnit> GetUnits();
