@@ -26,7 +26,6 @@ namespace TelnoNo.Singer
 		public SingerConfig(string _configPath, string _dir)
 		{
 			XmlDocument doc = new XmlDocument();
-			doc.XmlResolver = null;
 			doc.Load(_configPath);
 			XmlElement elm = doc.DocumentElement;
 			if (elm.Name != "SingerConfig" || elm["Title"] == null || elm["Size"] == null
