@@ -124,24 +124,58 @@ namespace TelnoNo.Tests
 			}
 		}
 
+		/// <summary>
+		/// With the start-time offset (発声開始時間) 0.5, frame i shows what the preview shows at
+		/// i / 24 s, and the end time is the preview's time.
+		/// </summary>
 		[Fact]
-		public void ExportAviWritesAFrameEachTwentyFourthUpToTheEndTime()
+		public void ExportAviWritesAFrameEachTwentyFourthUpToTheEndTimeAsThePreviewShows()
 		{
 			string dir = TestFiles.NewFolder();
 			string avi = Path.Combine(dir, "out.avi");
+			var preview = new List<int[]>();
 			using (ViewManager view = new ViewManager(new Size(64, 48)))
 			{
 				view.AddSinger(new Point(0, 0), 1.0, Singer(dir), new VSQReader(Vsq(dir, 960, (480, 480, "あ", "a"))).Tracks[0]);
+				view.SetDTime(0.5);
 				Assert.True(view.ExportAVI(avi, new AviWriteOption { EndTime = 1.0, Inverse = false }, false));
+				for (int i = 0; i <= 24; i++)
+					preview.Add(new[] { Argb(view.GetImage(i / 24.0), Eye), Argb(view.GetImage(i / 24.0), Mouth) });
 			}
 			byte[] data = File.ReadAllBytes(avi);
 			int avih = Encoding.ASCII.GetString(data).IndexOf("avih") + 8;
 			// dwTotalFrames, dwWidth, dwHeight: frames 0/24 .. 24/24 s, resized to 512x384.
 			Assert.Equal((25, 512, 384), (BitConverter.ToInt32(data, avih + 16), BitConverter.ToInt32(data, avih + 32), BitConverter.ToInt32(data, avih + 36)));
-			// First frame, rows bottom-up, BGR: the grey middle and, upright, the blue eye at (128, 96).
+			// Rows bottom-up, BGR: the grey middle and, upright, the eye at (128, 96) and the mouth
+			// at (384, 288) of each frame.
 			int frame = Encoding.ASCII.GetString(data).IndexOf("00db") + 8;
-			byte[] Pixel(int x, int y) => data.Skip(frame + (383 - y) * 512 * 3 + x * 3).Take(3).ToArray();
-			Assert.Equal(new byte[] { 128, 128, 128, 255, 0, 0 }, Pixel(256, 192).Concat(Pixel(128, 96)));
+			byte[] Pixel(int i, int x, int y) => new ArraySegment<byte>(data, frame + i * (512 * 384 * 3 + 8) + (383 - y) * 512 * 3 + x * 3, 3).ToArray();
+			int Bgr(byte[] p) => Color.FromArgb(p[2], p[1], p[0]).ToArgb();
+			Assert.Equal(Color.Gray.ToArgb(), Bgr(Pixel(0, 256, 192)));
+			Assert.Equal(preview, Enumerable.Range(0, 25).Select(i => new[] { Bgr(Pixel(i, 128, 96)), Bgr(Pixel(i, 384, 288)) }));
+			Assert.Contains(preview, p => p[1] == Color.Orange.ToArgb());
+		}
+
+		/// <summary>
+		/// RSIOptimizer crops every image and writes its center: the eyes and mouths, handed on
+		/// through the eye animation and the mouth, are drawn where they were.
+		/// </summary>
+		[Fact]
+		public void OptimizedSingerIsDrawnAsBefore()
+		{
+			string dir = TestFiles.NewFolder();
+			Track track = new VSQReader(Vsq(dir, 1920, (480, 480, "あ", "a"))).Tracks[0];
+			int[][] Draw(SingerConfig _singer)
+			{
+				using (SingImageManager sim = new SingImageManager(_singer, track))
+					return new[] { 0.35, 0.75, 1.2 }.Select(t => sim.GetImage(t)).Select(im =>
+						Enumerable.Range(0, 64 * 48).Select(i => Argb(im, new Point(i % 64, i / 64))).ToArray()).ToArray();
+			}
+			int[][] before = Draw(Singer(dir));
+			RSIOptimizer.RSIOptimizer.Practice(Path.Combine(dir, "config.xml"));
+			using (Image eye = Image.FromFile(Path.Combine(dir, "eye_normal.png")))
+				Assert.Equal(new Size(16, 8), eye.Size);
+			Assert.Equal(before, Draw(new SingerConfig(Path.Combine(dir, "config.xml"), dir)));
 		}
 
 		[Fact]

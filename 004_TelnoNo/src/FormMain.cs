@@ -397,11 +397,10 @@ namespace TelnoNo
                 // The rectangle is drawn at the raw cursor position, but its size is the scaled
                 // singer size multiplied by r so it matches the image as drawn on screen.
                 e.Graphics.DrawRectangle(selectingPen, selectingPos.X, selectingPos.Y, (int)(selectingSize.Width * r), (int)(selectingSize.Height * r));
-                // Converts the window-space cursor into canvas coordinates by subtracting the
-                // letterbox offset divided by r. The cursor itself is not divided by r, so the
-                // result only matches canvas pixels when r is 1.0.
-                int p_x2 = selectingPos.X - (int)(p_x / r);
-                int p_y2 = selectingPos.Y - (int)(p_y / r);
+                // Converts the window-space cursor into canvas coordinates: its offset from the
+                // letterbox divided by r.
+                int p_x2 = (int)((selectingPos.X - p_x) / r);
+                int p_y2 = (int)((selectingPos.Y - p_y) / r);
 				// Painting is what pushes the picked position back into the text box and its Tag.
 				// ReadSingerForm reads that Tag, so Tag must stay a Point.
 				textBoxSingerPosition.Text = string.Format("{0}, {1}", p_x2.ToString(), p_y2.ToString());

@@ -246,14 +246,14 @@ namespace TelnoNo.Manager
 							throw (new Exception());
 						}
 
-						// Frame i at 24 fps is i/24 seconds, so frame 36 is 1.5 s before the
-						// offset.
-						double tm = (double)i / FPS+dTime;
+						// Frame i at 24 fps is i/24 seconds in the preview's time, so frame 36 is
+						// 1.5 s; GetImage adds the offset.
+						double tm = (double)i / FPS;
 						if (tm > _option.EndTime)
 						{
 							break;
 						}
-						Image im = GetImage(tm + dTime);
+						Image im = GetImage(tm);
 						if (im != null)
 						{
 							g.DrawImage(im, posX, posY, (int)(inSize.Width * scale), (int)(inSize.Height * scale));

@@ -61,6 +61,17 @@ namespace TelnoNo.Singer
 			}
 		}
 
+		/// <summary>
+		/// Hands on another part's picture together with its center, so that the part drawing this
+		/// one aligns the picture by the center of the image that was picked.
+		/// </summary>
+		protected Image HandOn(SingerImageBase _image)
+		{
+			Image image = _image.GetImage();
+			center = _image.Center;
+			return image;
+		}
+
 		public string Name
 		{
 			get { return name; }
@@ -117,15 +128,15 @@ namespace TelnoNo.Singer
 		{
 			if (symbol != null && sattachs.ContainsKey(symbol))
 			{
-				return sattachs[symbol].GetImage();
+				return HandOn(sattachs[symbol]);
 			}
 			else if (text != null && tattachs.ContainsKey(text))
 			{
-				return tattachs[text].GetImage();
+				return HandOn(tattachs[text]);
 			}
 			else if (defImage != null)
 			{
-				return defImage.GetImage();
+				return HandOn(defImage);
 			}
 			else
 			{
@@ -231,7 +242,7 @@ namespace TelnoNo.Singer
 
 		protected override Image OnGetImage()
 		{
-			return images[index].GetImage();
+			return HandOn(images[index]);
 		}
 
 		public double Interva
