@@ -126,6 +126,14 @@ namespace TelnoNo.Tests
 			Assert.Equal(text.Color.ToArgb(), loaded.Color.ToArgb());
 			Assert.Equal(2, loaded.FutiMode);
 			Assert.Equal(text.FutiColor.ToArgb(), loaded.FutiColor.ToArgb());
+
+			text.Text = "";
+			elm = NewElement();
+			text.Save(elm.OwnerDocument, elm);
+			// read back as from the saved file, where <Text /> has no child node
+			elm.InnerXml = elm.InnerXml;
+			loaded.Load(elm.OwnerDocument, elm);
+			Assert.Equal("", loaded.Text);
 		}
 
 		[Fact]

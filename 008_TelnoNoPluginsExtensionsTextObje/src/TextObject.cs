@@ -245,7 +245,7 @@ namespace TelnoNo.Plugins.Extensions.TextObject
 		public override bool Load(XmlDocument _doc, XmlElement _elm)
 		{
 			// Comment nodes are skipped and unknown element names are ignored. Each value is read
-			// from the element's first child node.
+			// from the element's first child node; the text, which may be empty, from its inner text.
 			foreach (XmlNode n in _elm.ChildNodes)
 			{
 				if (n is XmlComment)
@@ -255,7 +255,7 @@ namespace TelnoNo.Plugins.Extensions.TextObject
 				switch (n.Name)
 				{
 					case "Text":
-						this.text = n.ChildNodes[0].Value;
+						this.text = n.InnerText;
 						break;
 					case "Color":
 						// Colours are stored as signed ARGB integers, so alpha survives a save and

@@ -162,8 +162,13 @@ namespace TelnoNo.PluginHost
 
 		void ShowObjectList()
 		{
-			if (objectsForm == null || objectsForm.IsDisposed)
+			if (objectsForm == null)
+			{
+				// A tool window: closing it only hides it, so the shared object list and the
+				// plug-ins' panels are not disposed with it.
 				objectsForm = new ObjectsControlForm();
+				objectsForm.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; objectsForm.Hide(); } };
+			}
 			objectsForm.Show(this);
 		}
 
