@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using TelnoNo.RsiEditor;
 using Xunit;
 
@@ -24,13 +23,7 @@ namespace TelnoNo.Tests
 			rsi.EyeAddName[1] = "上"; rsi.EyeAdd[1] = "up.png";
 			rsi.MouthAddName[0] = "笑"; rsi.MouthAdd[0] = "smile.png";
 
-			// Save ends with a modal "保存しました" box; a timer inside its loop closes it (the only
-			// form of this thread) as a user would.
-			Timer closer = new Timer { Interval = 200 };
-			closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray()) f.Close(); };
-			closer.Start();
-			Assert.True(rsi.Save(file));
-			closer.Dispose();
+			Assert.True(TestFiles.SaveRsi(rsi, file));
 
 			RsiManager back = new RsiManager();
 			Assert.True(back.Load(file));

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using System.Windows.Forms;
 using TelnoNo.Analyzer;
 using TelnoNo.Manager;
 using TelnoNo.RsiEditor;
@@ -50,13 +49,7 @@ namespace TelnoNo.Tests
 			rsi.EyeNormal = "eye_normal.png"; rsi.EyeThin = "eye_thin.png"; rsi.EyeClose = "eye_close.png";
 			rsi.MouthA = "mouth_a.png"; rsi.MouthAa = "mouth_aa.png"; rsi.MouthI = "mouth_i.png"; rsi.MouthU = "mouth_u.png";
 			rsi.MouthE = "mouth_e.png"; rsi.MouthO = "mouth_o.png"; rsi.MouthN = "mouth_n.png"; rsi.MouthXo = "mouth_xo.png";
-
-			// Save ends with a modal "保存しました" box; a timer inside its loop closes it.
-			var closer = new System.Windows.Forms.Timer { Interval = 200 };
-			closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Close(); };
-			closer.Start();
-			Assert.True(rsi.Save(Path.Combine(dir, "config.xml")));
-			closer.Dispose();
+			Assert.True(TestFiles.SaveRsi(rsi, Path.Combine(dir, "config.xml")));
 			return new SingerConfig(Path.Combine(dir, "config.xml"), dir);
 		}
 
