@@ -150,9 +150,10 @@ namespace TelnoNo.Tests
 			}
 			if (_sound == ".mp3")
 			{
-				// 変換プログラムの代わり：引数の1つ目を2つ目へ写す
+				// 変換プログラムの代わり：パイプに収まらないほど書き出してから、引数の1つ目を2つ目へ写す
 				AviConfig.GetIncetance().Mp3ToRIFFWave = Path.Combine(dir, "conv.sh");
-				File.WriteAllText(AviConfig.GetIncetance().Mp3ToRIFFWave, "#!/bin/sh\ncp \"$1\" \"$2\"\n");
+				File.WriteAllText(AviConfig.GetIncetance().Mp3ToRIFFWave,
+					"#!/bin/sh\nhead -c 200000 /dev/zero\nhead -c 200000 /dev/zero >&2\ncp \"$1\" \"$2\"\n");
 				Process.Start("chmod", "+x " + AviConfig.GetIncetance().Mp3ToRIFFWave).WaitForExit();
 			}
 			Place(Color.Red, 0.5, 1, 10, 20);

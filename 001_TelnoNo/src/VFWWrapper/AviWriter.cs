@@ -36,6 +36,7 @@ namespace VFWWrapper
 			pavi = IntPtr.Zero;
 			pfile = 0;
             pCompress = IntPtr.Zero;
+			count = 0;
 			isOpened = true;
 
 			PixelFormat pixelFormat;
@@ -199,6 +200,7 @@ namespace VFWWrapper
 			int wfRtn = Definition.AVIStreamWrite(pOut,count,1,bitmapData.Scan0,bitmapData.Stride * bitmapData.Height,Definition.AVIIF_KEYFRAME,IntPtr.Zero,IntPtr.Zero);
 			if(wfRtn != Definition.AVIERR_OK)
 			{
+				buffer.UnlockBits(bitmapData);
 				throw new AviErrorException(wfRtn);
 			}
 			buffer.UnlockBits(bitmapData);

@@ -408,10 +408,10 @@ namespace VFWWrapper
 			uint uiFlags,
 			int nStreams,
 			ref IntPtr ppavi,
-			AVICOMPRESSOPTIONS* plpOptions);
+			AVICOMPRESSOPTIONS** plpOptions);
 
 		[DllImport("avifil32.dll")]
-		public static extern unsafe long AVISaveOptionsFree(int nStreams, AVICOMPRESSOPTIONS* plpOptions);
+		public static extern unsafe long AVISaveOptionsFree(int nStreams, AVICOMPRESSOPTIONS** plpOptions);
 
 		[DllImport("avifil32.dll")]
 		public static extern int AVIStreamRelease(

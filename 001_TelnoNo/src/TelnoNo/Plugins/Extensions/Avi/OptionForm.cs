@@ -78,7 +78,7 @@ namespace TelnoNo.Plugins.Extensions.Avi
 
 			// ファイル名を表示
 			this.textBoxFileName.Text = this.saveFileDialog.FileName;
-			AviConfig.GetIncetance().FilePath = this.textBoxFileName.Text;
+			AviConfig.GetIncetance().FilePath = Path.GetDirectoryName( this.textBoxFileName.Text );
 		}
 
 		private void buttonDo_Click( object sender, EventArgs e )
@@ -232,7 +232,7 @@ namespace TelnoNo.Plugins.Extensions.Avi
 					if ( converterPath != null )
 					{
 						// コンバータ起動
-						Process process = new Process();
+						using Process process = new Process();
 						process.StartInfo.FileName = converterPath;
 						process.StartInfo.Arguments = string.Format( @"""{0}"" ""{1}""",
 							soundFilePath, tempWaveFileName );
@@ -240,14 +240,18 @@ namespace TelnoNo.Plugins.Extensions.Avi
 						process.StartInfo.RedirectStandardError = true;
 						process.StartInfo.UseShellExecute = false;
 						process.Start();
+						// Both pipes are read while the converter runs, so a full pipe can't stop it.
+						var stdoutRead = process.StandardOutput.ReadToEndAsync();
+						var stderrRead = process.StandardError.ReadToEndAsync();
 						// 終了まで待機
 						if ( !process.WaitForExit( 100000 ) )
 						{
+							process.Kill();
 							MessageBox.Show( "100秒絶っても変換が終了しませんでした。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error );
 							throw new Exception( "100秒絶っても変換が終了しませんでした。" );
 						}
-						string stdout = process.StandardOutput.ReadToEnd();
-						string stderr = process.StandardError.ReadToEnd();
+						string stdout = stdoutRead.Result;
+						string stderr = stderrRead.Result;
 
 						writer.AppendAudioStream( tempWaveFileName );
 
