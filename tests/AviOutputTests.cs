@@ -279,6 +279,11 @@ namespace TelnoNo.Tests
 			Assert.Equal(2.5, App.PreviewManager.Length);
 			Place(Color.Red, 3, -1, 0, 0);
 			Assert.Equal(3, App.PreviewManager.Length);
+			// A unit's own length runs from its start.
+			TimeUnit unit = Place(Color.Red, 1, 2, 0, 0);
+			Assert.Equal(1, unit.Length);
+			unit.Length = 3;
+			Assert.Equal((4.0, 4.0), (unit.End, App.PreviewManager.Length));
 		}
 	}
 }

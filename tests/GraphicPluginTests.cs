@@ -207,6 +207,31 @@ namespace TelnoNo.Tests
 			}
 		}
 
+		/// <summary>
+		/// Leaving the boxes of the placing dialog: an unedited start or end keeps its mode, and a
+		/// transparency or end scale that is not a number is refused with a message and set back.
+		/// </summary>
+		[Fact]
+		public void PlacingDialogKeepsTheModesOfUneditedTimesAndSetsBackBadNumbers()
+		{
+			int boxes = 0;
+			using (AddEditTimeUnitForm form = new AddEditTimeUnitForm())
+			using (Timer closer = new Timer { Interval = 100 })
+			{
+				closer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray()) { boxes++; f.Close(); } };
+				closer.Start();
+				form.Show();
+				form.EndScaleValue = 2;
+				form.ValidateChildren();
+				foreach (string box in new[] { "textBoxSukeSuke", "textBoxSukeSukeEnd", "textBoxEndScale" })
+					form.Controls.Find(box, true)[0].Text = "x";
+				form.ValidateChildren();
+
+				Assert.Equal(3, boxes);
+				Assert.Equal((true, true, 0.0, 0.0, 2.0), (form.StartFirst, form.EndLast, form.SukeSuke, form.SukeSukeEnd, form.EndScaleValue));
+			}
+		}
+
 		[Fact]
 		public void ObjectListShowsNamesAndTheChosenObjectsFilledPanel()
 		{

@@ -87,8 +87,8 @@ namespace TelnoNo.Tests
 
 		/// <summary>
 		/// The mouth follows the note's phoneme (a note over 0.3 s opens with its first phoneme for
-		/// its first eighth), the rest image "nn" shows between notes, and the auto eyes blink;
-		/// the manual eye and mouth sets, whose triggers are off, are not drawn over them.
+		/// its first eighth), the rest image "nn" shows between notes and in a pause, and the auto
+		/// eyes blink; the manual eye and mouth sets, whose triggers are off, are not drawn over them.
 		/// </summary>
 		[Fact]
 		public void SingImageManagerDrawsPhonemeMouthRestAndBlink()
@@ -96,6 +96,8 @@ namespace TelnoNo.Tests
 			string dir = TestFiles.NewFolder();
 			SingerConfig singer = Singer(dir);
 			Track track = new VSQReader(Vsq(dir, 1920, (480, 480, "あ", "a"), (1440, 480, "か", "k a"))).Tracks[0];
+			// A pause from 1.15 to 1.35 s, between the notes.
+			track.GetTimeTable().Add(new TimeTable.Unit { Time = 1100, Length = 200, Type = TimeTable.Unit.UnitType.Pause });
 			Assert.Equal(("テスト歌手", new Size(64, 48), true), (singer.ToString(), singer.GetSize(), singer.HasMouthImages()));
 
 			using (SingImageManager sim = new SingImageManager(singer, track))
@@ -110,7 +112,7 @@ namespace TelnoNo.Tests
 				Assert.Equal(new[] {
 					Frame(Color.Navy, Color.Black),		// before the first note: rest; blink frame 2 (closed)
 					Frame(Color.Blue, Color.Orange),	// あ: "a" is mapped to the image "aa"
-					Frame(Color.Blue, Color.Black),		// between the notes: rest
+					Frame(Color.Blue, Color.Black),		// in the pause between the notes: rest
 					Frame(Color.Blue, Color.Pink),		// head of か: "k" is mapped to "xo"
 					Frame(Color.Blue, Color.Orange),	// rest of か: "a"
 				}, seen);
@@ -134,6 +136,14 @@ namespace TelnoNo.Tests
 				Assert.True(view.ExportAVI(avi, new AviWriteOption { EndTime = 1.0, Inverse = false }, false));
 				for (int i = 0; i <= 24; i++)
 					preview.Add(new[] { Argb(view.GetImage(i / 24.0), Eye), Argb(view.GetImage(i / 24.0), Mouth) });
+
+				// Cancelled after the first frame: a failure, and the file is closed with that frame.
+				string cancelled = Path.Combine(dir, "cancelled.avi");
+				view.AviProcessing += (s, e) => view.ExportCancel();
+				Assert.False(view.ExportAVI(cancelled, new AviWriteOption { EndTime = 1.0 }, false));
+				byte[] part = File.ReadAllBytes(cancelled);
+				Assert.Equal(1, BitConverter.ToInt32(part, Encoding.ASCII.GetString(part).IndexOf("avih") + 8 + 16));
+				Assert.Contains("idx1", Encoding.ASCII.GetString(part));
 			}
 			byte[] data = File.ReadAllBytes(avi);
 			int avih = Encoding.ASCII.GetString(data).IndexOf("avih") + 8;
@@ -174,9 +184,14 @@ namespace TelnoNo.Tests
 		[Fact]
 		public void PlayClockRunsFromStartUntilStop()
 		{
+			string dir = TestFiles.NewFolder();
 			using (ViewManager view = new ViewManager(new Size(64, 48)))
 			{
+				view.AddSinger(new Point(0, 0), 1.0, Singer(dir), new VSQReader(Vsq(dir, 960, (480, 400, "あ", "a"))).Tracks[0]);
 				Assert.Equal(-1, view.GetTime());
+				// Started at 0.5 s, in the note (0.5 to 0.92 s): the frame is the one at the clock plus 0.5 s.
+				view.Start(0.5);
+				Assert.Equal(Color.Orange.ToArgb(), Argb(view.GetImage(), Mouth));
 				view.Start();
 				Thread.Sleep(200);
 				Assert.InRange(view.GetTime(), 0.15, 5.0);

@@ -635,9 +635,8 @@ namespace TelnoNo.Forms
         private void textBoxStart_TextChanged(object sender, EventArgs e)
         {
             // Any change to the start text checks the "set" radio button, and that includes
-            // changes made in code. A StartTime assignment, or the Validating rewrite from "0.0"
-            // to "0", moves the choice away from "first" or "now". So when filling the dialog,
-            // assign StartTime before StartFirst or StartNow.
+            // changes made in code. A StartTime assignment moves the choice away from "first" or
+            // "now". So when filling the dialog, assign StartTime before StartFirst or StartNow.
             radioButtonStartSet.Checked = true;
         }
 
@@ -670,9 +669,10 @@ namespace TelnoNo.Forms
 				// the cast in the catch below throws and the text falls back to "0". e.Cancel is
 				// never set, so focus always moves on after the message.
 				double value = Convert.ToDouble(textBoxStart.Text);
-				// The text is rewritten in its normalized form, so "0.0" becomes "0". This counts
-				// as a change and raises TextChanged.
-				textBoxStart.Text = value.ToString();
+				// The text is rewritten in its normalized form, so "0.0" becomes "0". That raises
+				// TextChanged, so it is done only when "set" is already chosen.
+				if (radioButtonStartSet.Checked)
+					textBoxStart.Text = value.ToString();
 				textBoxStart.Tag = value;
 			}
 			catch
@@ -704,7 +704,8 @@ namespace TelnoNo.Forms
 			try
 			{
 				double value = Convert.ToDouble(textBoxEnd.Text);
-				textBoxEnd.Text = value.ToString();
+				if (radioButtonEndSet.Checked)
+					textBoxEnd.Text = value.ToString();
 				textBoxEnd.Tag = value;
 			}
 			catch
@@ -752,7 +753,7 @@ namespace TelnoNo.Forms
 				}
 				catch
 				{
-					textBoxScale.Text = "0";
+					textBoxScale.Text = "1";
 				}
 			}
         }
@@ -785,7 +786,7 @@ namespace TelnoNo.Forms
 				}
 				catch
 				{
-					textBoxEndScale.Text = "0";
+					textBoxEndScale.Text = "1";
 				}
 			}
         }

@@ -63,9 +63,9 @@ namespace TelnoNo.Manager
                 // The head is the first eighth of the note: for a 480-tick note at 0.001 s per
                 // tick, it spans 0.06 s of a 0.48 s note.
                 double head = (unit.Time + unit.Length / 8d) * secondPerTime;
-                // A pause or a gap before the next unit stops the scan without advancing, so that
-                // unit is tested again on the next frame.
-                if (unit.Type == UnitType.Pause) {
+                // A pause that has not ended yet, or a gap before the next unit, stops the scan
+                // without advancing, so that unit is tested again on the next frame.
+                if (unit.Type == UnitType.Pause && _time <= end) {
                     unit = null;
                     break;
                 }

@@ -170,7 +170,7 @@ namespace TelnoNo.Manager
 		}
 		public Image GetImage()
 		{
-			return GetImage(GetTime()+dTime);
+			return GetImage(GetTime());
 		}
 		/// <summary>
 		/// Every singer is redrawn into the one shared buffer, in list order with later ones on
@@ -271,6 +271,7 @@ namespace TelnoNo.Manager
 			}
 			catch
 			{
+				ae.Close();
 				OnAviWriteEnd(new AviWriteEndArgs(false));
 				return false;
 			}
@@ -280,6 +281,8 @@ namespace TelnoNo.Manager
 			}
 			catch
 			{
+				OnAviWriteEnd(new AviWriteEndArgs(false));
+				return false;
 			}
 			OnAviWriteEnd(new AviWriteEndArgs(true));
 			return true;
@@ -348,6 +351,7 @@ namespace TelnoNo.Manager
 
 		public void Dispose()
 		{
+			Clear();
 			if(buffImage!=null)
 				buffImage.Dispose();
 		}

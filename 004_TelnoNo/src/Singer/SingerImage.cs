@@ -113,14 +113,21 @@ namespace TelnoNo.Singer
 			Name = "mouth";
 		}
 		/// <summary>
-		/// Only symbol-keyed images are advanced in time; text-keyed and default images get no
-		/// SetTime here unless also registered by symbol.
+		/// Every image it can pick, keyed by symbol or text or the default, is advanced in time.
 		/// </summary>
 		protected override void OnSetTime(double _tm, string _text, string _symbol)
 		{
 			foreach (SingerImageBase sim in sattachs.Values)
 			{
 				sim.SetTime(_tm, _text, _symbol);
+			}
+			foreach (SingerImageBase sim in tattachs.Values)
+			{
+				sim.SetTime(_tm, _text, _symbol);
+			}
+			if (defImage != null)
+			{
+				defImage.SetTime(_tm, _text, _symbol);
 			}
 		}
 

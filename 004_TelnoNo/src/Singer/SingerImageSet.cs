@@ -69,7 +69,10 @@ namespace TelnoNo.Singer
 
         public override void Dispose()
         {
-
+            if(buffer != null) buffer.Dispose();
+            foreach(SingerImageBase image in images) {
+                image.Dispose();
+            }
         }
     }
 }

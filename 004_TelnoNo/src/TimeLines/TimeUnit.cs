@@ -80,8 +80,8 @@ namespace TelnoNo.TimeLines
 		public double Length
 		{
 			// Any negative end is reported as exactly -1, whatever negative value was stored.
-			get { if( end < 0 ) return -1; return end; }
-			set { if( value < 0f ) end = -1;else end = start; }
+			get { if( end < 0 ) return -1; return end - start; }
+			set { if( value < 0f ) end = -1;else end = start + value; }
 		}
 
 		/// <summary>
