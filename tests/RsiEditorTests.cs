@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using TelnoNo.RsiEditor;
 using Xunit;
 
@@ -24,6 +26,11 @@ namespace TelnoNo.Tests
 			rsi.MouthAddName[0] = "笑"; rsi.MouthAdd[0] = "smile.png";
 
 			Assert.True(TestFiles.SaveRsi(rsi, file));
+			// Every trigger that a part or a selection names, the extra eyes' and mouths' too, is a Trigger of the file.
+			XmlDocument doc = new XmlDocument();
+			doc.Load(file);
+			HashSet<string> Values(string _xpath) => new HashSet<string>(doc.SelectNodes(_xpath).Cast<XmlNode>().Select(n => n.Value));
+			Assert.Subset(Values("//Triggers/Trigger/@name"), Values("//@trigger | //Item/@Trigger"));
 
 			RsiManager back = new RsiManager();
 			Assert.True(back.Load(file));
@@ -42,7 +49,7 @@ namespace TelnoNo.Tests
 			for (int left = -1; left < parts.Length; left++)
 			{
 				string file = Path.Combine(dir, left + ".xml");
-				File.WriteAllText(file, "<SingerConfig>" + string.Concat(parts.Where((p, i) => i != left)) + "</SingerConfig>");
+				File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?><SingerConfig>" + string.Concat(parts.Where((p, i) => i != left)) + "</SingerConfig>");
 				Assert.Equal(left == -1, new RsiManager().Load(file));
 			}
 		}

@@ -135,10 +135,8 @@ namespace TelnoNo.RsiEditor
 			//基本情報読込
 
 			Logger.GetInstance().Write(LogLevel.Info, "RsiManager.Load", string.Format("基本情報読み込み開始。"));
-			// The first child of the document must be the root element; an XML declaration or a
-			// leading comment makes this cast throw InvalidCastException, which Load does not
-			// catch.
-			elm = (XmlElement)doc.FirstChild;
+			// The root element, after any XML declaration or leading comment.
+			elm = doc.DocumentElement;
 			
 			//エシ名
 			elmXList = elm.GetElementsByTagName("Title");
@@ -736,9 +734,9 @@ namespace TelnoNo.RsiEditor
 				for(int i = 0; i < eyecnt; i++)
 				{
 					elmACGen = doc.CreateElement("Trigger");
-						// The extra eye trigger name is "目" plus the label, which differs from the
-						// "trigger" attribute written on its Image.
-						elmACGen.SetAttribute("name", "目" + this.EyeAddName[i]);
+						// The extra eye trigger name is the label, the "trigger" attribute written on
+						// its Image.
+						elmACGen.SetAttribute("name", this.EyeAddName[i]);
 						elmACGen.SetAttribute("group", "目");
 						elmACGen.SetAttribute("preview", this.EyeAdd[i].Replace("\\","/"));
 						elm.AppendChild(elmACGen);
@@ -787,7 +785,7 @@ namespace TelnoNo.RsiEditor
 				for(int i = 0; i < mouthcnt; i++)
 				{
 					elmACGen = doc.CreateElement("Trigger");
-						elmACGen.SetAttribute("name", "口" + this.MouthAddName[i]);
+						elmACGen.SetAttribute("name", this.MouthAddName[i]);
 						elmACGen.SetAttribute("group", "口");
 						elmACGen.SetAttribute("preview", this.MouthAdd[i].Replace("\\","/"));
 						elm.AppendChild(elmACGen);
@@ -834,7 +832,7 @@ namespace TelnoNo.RsiEditor
 					for(int i = 0; i < eyecnt; i++)
 					{
 						elmgenQue = doc.CreateElement("Item");
-							elmgenQue.SetAttribute("Trigger", "目" + this.EyeAddName[i]);
+							elmgenQue.SetAttribute("Trigger", this.EyeAddName[i]);
 							elmACGen.AppendChild(elmgenQue);
 					}
 				elm.AppendChild(elmACGen);
@@ -868,7 +866,7 @@ namespace TelnoNo.RsiEditor
 					for(int i = 0; i < mouthcnt; i++)
 					{
 						elmgenQue = doc.CreateElement("Item");
-							elmgenQue.SetAttribute("Trigger", "口" + this.MouthAddName[i]);
+							elmgenQue.SetAttribute("Trigger", this.MouthAddName[i]);
 							elmACGen.AppendChild(elmgenQue);
 					}
 				elm.AppendChild(elmACGen);
