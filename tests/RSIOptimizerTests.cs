@@ -19,6 +19,7 @@ namespace TelnoNo.Tests
 					g.FillRectangle(Brushes.Red, 10, 5, 8, 6);
 				}
 				bmp.Save(Path.Combine(dir, "a.png"));
+				bmp.Save(Path.Combine(dir, "c.png"));
 			}
 			string config = Path.Combine(dir, "config.xml");
 			File.WriteAllText(config,
@@ -44,6 +45,14 @@ namespace TelnoNo.Tests
 			Assert.Equal("2, 1", images[1].Attributes["center"].Value);
 			Assert.Equal("40,30", images[2].Attributes["size"].Value);
 			Assert.Equal("1,2", images[2].Attributes["center"].Value);
+
+			// A later image that can't be read stops the run; the config still holds the crop made before it.
+			File.WriteAllText(Path.Combine(dir, "bad.png"), "not an image");
+			File.WriteAllText(config, "<SingerConfig><Images><Image name=\"c\" path=\"c.png\" size=\"40,30\" center=\"20,15\"/>" +
+				"<Image name=\"bad\" path=\"bad.png\" size=\"40,30\"/></Images></SingerConfig>");
+			Assert.ThrowsAny<System.Exception>(() => RSIOptimizer.RSIOptimizer.Practice(config));
+			doc.Load(config);
+			Assert.Equal("8, 6", doc.GetElementsByTagName("Image")[0].Attributes["size"].Value);
 		}
 	}
 }

@@ -30,151 +30,155 @@ namespace RSIOptimizer
 
             // Configファイルを開く
             XmlDocument doc = new XmlDocument();
-            // The config is loaded once and saved only after the loop, so an exception leaves it
-            // unchanged even if some images were already cropped.
+            // The config is loaded once and saved after the loop, also when an exception stops
+            // it, so it holds the sizes and centers of the images already cropped.
             doc.Load(_filepath);
             XmlNodeList xmlImageList = doc.GetElementsByTagName("Image");
 
-            foreach (XmlNode xmlImage in xmlImageList)
+            try
             {
-                // Only elements with a name attribute are processed; others keep their attributes
-                // as they are.
-                if ((xmlImage is XmlElement) && (xmlImage.Attributes["name"] != null))
+                foreach (XmlNode xmlImage in xmlImageList)
                 {
-                    string name = xmlImage.Attributes["name"].Value;
-                    // The path is relative to the config's folder; an entry with no path, or whose
-                    // file does not exist, is left untouched.
-                    string path = (xmlImage.Attributes["path"] == null ? null : Path.Combine(basedir, xmlImage.Attributes["path"].Value));
-
-                    // ファイルが見つかった
-                    if ((path != null) && File.Exists(path))
+                    // Only elements with a name attribute are processed; others keep their attributes
+                    // as they are.
+                    if ((xmlImage is XmlElement) && (xmlImage.Attributes["name"] != null))
                     {
-                        Size size;
-                        Point center;
+                        string name = xmlImage.Attributes["name"].Value;
+                        // The path is relative to the config's folder; an entry with no path, or whose
+                        // file does not exist, is left untouched.
+                        string path = (xmlImage.Attributes["path"] == null ? null : Path.Combine(basedir, xmlImage.Attributes["path"].Value));
 
-                        // サイズを取得
-                        try
+                        // ファイルが見つかった
+                        if ((path != null) && File.Exists(path))
                         {
-                            string sizeAttr = xmlImage.Attributes["size"].Value;
-                            string[] sizeAttrs = sizeAttr.Split(",".ToCharArray());
-                            size = new Size(int.Parse(sizeAttrs[0]), int.Parse(sizeAttrs[1]));
-                        }
-                        catch
-                        {
-                            size = new Size();
-                        }
+                            Size size;
+                            Point center;
 
-                        // 中心位置を取得
-                        try
-                        {
-                            // A missing or malformed "X,Y" value falls through to the catch and
-                            // becomes (0, 0).
-                            string centerAttr = xmlImage.Attributes["center"] == null ? null : xmlImage.Attributes["center"].Value;
-                            string[] centerAttrs = centerAttr.Split(",".ToCharArray());
-                            center = new Point(int.Parse(centerAttrs[0]), int.Parse(centerAttrs[1]));
-                        }
-                        catch
-                        {
-                            center = new Point();
-                        }
-
-                        // すでに最適化済みの画像なら、アトリビュート調整だけ
-                        if (offsetDic.ContainsKey(path))
-                        {
-                            // 中心座標のオフセットは、レイアウト装飾オフセットを差し引く
-                            Point offset = offsetDic[path];
-                            // A shared file is cropped once; later entries reuse its size and
-                            // subtract the same offset, e.g. center 50,40 with offset 10,5 becomes
-                            // 40,35.
-                            size = sizeDic[path];
-                            center.X -= offset.X;
-                            center.Y -= offset.Y;
-                        }
-                        // 最適化を行う
-                        else
-                        {
-                            Bitmap srcBmp = null;
-
-                            // The copy detaches the bitmap from the file, so the same path can be
-                            // overwritten by Save below.
-                            using (Bitmap bmpTemp = new Bitmap(path))
-                                srcBmp = new Bitmap(bmpTemp);
-
-                            // 最適なサイズを計算する
-                            Rectangle? size1 = CalculateSize(srcBmp);
-
-                            // サイズ計算に失敗したら、この画像は無視
-                            if (!size1.HasValue)
+                            // サイズを取得
+                            try
                             {
-                                // A fully transparent image is skipped and not cached, so entries
-                                // sharing it are checked again and also left unchanged.
-                                srcBmp.Dispose();
-                                continue;
+                                string sizeAttr = xmlImage.Attributes["size"].Value;
+                                string[] sizeAttrs = sizeAttr.Split(",".ToCharArray());
+                                size = new Size(int.Parse(sizeAttrs[0]), int.Parse(sizeAttrs[1]));
+                            }
+                            catch
+                            {
+                                size = new Size();
                             }
 
-                            // 中心座標の調整を行う
-                            center.X = center.X - size1.Value.X;
-                            center.Y = center.Y - size1.Value.Y;
-
-                            // サイズ調整
-                            size.Width = size1.Value.Width;
-                            size.Height = size1.Value.Height;
-
-                            // キャッシュに保存
-                            offsetDic.Add(path, size1.Value.Location);
-                            sizeDic.Add(path, size);
-
-                            // 新しくレイアウトされた画像を作成
-                            using (Bitmap dstBmp = new Bitmap(size.Width, size.Height, PixelFormat.Format32bppArgb))
+                            // 中心位置を取得
+                            try
                             {
-                                using (Graphics g = Graphics.FromImage(dstBmp))
+                                // A missing or malformed "X,Y" value falls through to the catch and
+                                // becomes (0, 0).
+                                string centerAttr = xmlImage.Attributes["center"] == null ? null : xmlImage.Attributes["center"].Value;
+                                string[] centerAttrs = centerAttr.Split(",".ToCharArray());
+                                center = new Point(int.Parse(centerAttrs[0]), int.Parse(centerAttrs[1]));
+                            }
+                            catch
+                            {
+                                center = new Point();
+                            }
+
+                            // すでに最適化済みの画像なら、アトリビュート調整だけ
+                            if (offsetDic.ContainsKey(path))
+                            {
+                                // 中心座標のオフセットは、レイアウト装飾オフセットを差し引く
+                                Point offset = offsetDic[path];
+                                // A shared file is cropped once; later entries reuse its size and
+                                // subtract the same offset, e.g. center 50,40 with offset 10,5 becomes
+                                // 40,35.
+                                size = sizeDic[path];
+                                center.X -= offset.X;
+                                center.Y -= offset.Y;
+                            }
+                            // 最適化を行う
+                            else
+                            {
+                                Bitmap srcBmp = null;
+
+                                // The copy detaches the bitmap from the file, so the same path can be
+                                // overwritten by Save below.
+                                using (Bitmap bmpTemp = new Bitmap(path))
+                                    srcBmp = new Bitmap(bmpTemp);
+
+                                // 最適なサイズを計算する
+                                Rectangle? size1 = CalculateSize(srcBmp);
+
+                                // サイズ計算に失敗したら、この画像は無視
+                                if (!size1.HasValue)
                                 {
-                                    // 初期化
-                                    g.Clear(Color.Transparent);
-                                    // Only the crop rectangle is copied, at 1:1 scale, to the
-                                    // origin of the new bitmap.
-                                    g.DrawImage(srcBmp, new Rectangle(0, 0, dstBmp.Width, dstBmp.Height), size1.Value, GraphicsUnit.Pixel);
+                                    // A fully transparent image is skipped and not cached, so entries
+                                    // sharing it are checked again and also left unchanged.
+                                    srcBmp.Dispose();
+                                    continue;
                                 }
-                                // 保存
-                                dstBmp.Save(path);
+
+                                // 中心座標の調整を行う
+                                center.X = center.X - size1.Value.X;
+                                center.Y = center.Y - size1.Value.Y;
+
+                                // サイズ調整
+                                size.Width = size1.Value.Width;
+                                size.Height = size1.Value.Height;
+
+                                // キャッシュに保存
+                                offsetDic.Add(path, size1.Value.Location);
+                                sizeDic.Add(path, size);
+
+                                // 新しくレイアウトされた画像を作成
+                                using (srcBmp)
+                                using (Bitmap dstBmp = new Bitmap(size.Width, size.Height, PixelFormat.Format32bppArgb))
+                                {
+                                    using (Graphics g = Graphics.FromImage(dstBmp))
+                                    {
+                                        // 初期化
+                                        g.Clear(Color.Transparent);
+                                        // Only the crop rectangle is copied, at 1:1 scale, to the
+                                        // origin of the new bitmap.
+                                        g.DrawImage(srcBmp, new Rectangle(0, 0, dstBmp.Width, dstBmp.Height), size1.Value, GraphicsUnit.Pixel);
+                                    }
+                                    // 保存
+                                    dstBmp.Save(path);
+                                }
                             }
 
-                            srcBmp.Dispose();
-                        }
+                            // 変更したサイズを、Configに反映
+                            if (xmlImage.Attributes["size"] == null)
+                            {
+                                XmlAttribute xmlAttrSize = doc.CreateAttribute("size");
+                                // Written as "W, H"; int.Parse accepts the leading space, so a later
+                                // run can read it back, and a second run finds offset 0,0.
+                                xmlAttrSize.Value = string.Format("{0}, {1}", size.Width.ToString(), size.Height.ToString());
 
-                        // 変更したサイズを、Configに反映
-                        if (xmlImage.Attributes["size"] == null)
-                        {
-                            XmlAttribute xmlAttrSize = doc.CreateAttribute("size");
-                            // Written as "W, H"; int.Parse accepts the leading space, so a later
-                            // run can read it back, and a second run finds offset 0,0.
-                            xmlAttrSize.Value = string.Format("{0}, {1}", size.Width.ToString(), size.Height.ToString());
+                                xmlImage.Attributes.Prepend(xmlAttrSize);
+                            }
+                            else
+                            {
+                                xmlImage.Attributes["size"].Value = string.Format("{0}, {1}", size.Width.ToString(), size.Height.ToString());
+                            }
 
-                            xmlImage.Attributes.Prepend(xmlAttrSize);
-                        }
-                        else
-                        {
-                            xmlImage.Attributes["size"].Value = string.Format("{0}, {1}", size.Width.ToString(), size.Height.ToString());
-                        }
+                            // 変更した中心位置を、Configに反映
+                            if (xmlImage.Attributes["center"] == null)
+                            {
+                                XmlAttribute xmlAttrCenter = doc.CreateAttribute("center");
+                                xmlAttrCenter.Value = string.Format("{0}, {1}", center.X.ToString(), center.Y.ToString());
 
-                        // 変更した中心位置を、Configに反映
-                        if (xmlImage.Attributes["center"] == null)
-                        {
-                            XmlAttribute xmlAttrCenter = doc.CreateAttribute("center");
-                            xmlAttrCenter.Value = string.Format("{0}, {1}", center.X.ToString(), center.Y.ToString());
-
-                            xmlImage.Attributes.Prepend(xmlAttrCenter);
-                        }
-                        else
-                        {
-                            xmlImage.Attributes["center"].Value = string.Format("{0}, {1}", center.X.ToString(), center.Y.ToString());
+                                xmlImage.Attributes.Prepend(xmlAttrCenter);
+                            }
+                            else
+                            {
+                                xmlImage.Attributes["center"].Value = string.Format("{0}, {1}", center.X.ToString(), center.Y.ToString());
+                            }
                         }
                     }
                 }
             }
-
-            // Configを保存
-            doc.Save(_filepath);
+            finally
+            {
+                // Configを保存
+                doc.Save(_filepath);
+            }
         }
 
         /// <summary>
