@@ -78,6 +78,13 @@ namespace TelnoNo.Tests
 				loaded.Load(elm.OwnerDocument, elm);
 				Assert.Equal(file, loaded.FileName);
 				Assert.Equal(new Size(3, 2), loaded.GetImageSize());
+
+				// an object whose file is not chosen yet, read back as from the saved file
+				elm = NewElement();
+				new SimpleImage().Save(elm.OwnerDocument, elm);
+				elm.InnerXml = elm.InnerXml;
+				loaded.Load(elm.OwnerDocument, elm);
+				Assert.Equal("", loaded.FileName);
 			}
 			finally
 			{

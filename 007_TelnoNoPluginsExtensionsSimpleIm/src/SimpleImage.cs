@@ -132,9 +132,10 @@ namespace TelnoNo.Plugins.Extensions.SimpleImage {
 		public override bool Load(XmlDocument _doc, XmlElement _elm) {
 			foreach (XmlNode node in _elm.ChildNodes) {
 				if (node is XmlComment) continue;
-				// Only the first FileName element counts, and comments are skipped.
+				// Only the first FileName element counts, and comments are skipped. Its inner text may
+				// be empty.
 				if (node.Name == "FileName") {
-					filename = ApplicationManager.GetInstance().ToFullPath(node.ChildNodes[0].Value);
+					filename = ApplicationManager.GetInstance().ToFullPath(node.InnerText);
 					break;
 				}
 			}
