@@ -118,6 +118,8 @@ namespace TelnoNo.Tests
 		public void TextObjectSaveLoadKeepsEverySetting()
 		{
 			TextObject text = new TextObject();
+			// nothing drawn yet: no size
+			Assert.Equal(new Size(-1, -1), text.GetImageSize());
 			text.Text = "二行の\nテキスト";
 			text.Font = new Font("DejaVu Serif", 15, FontStyle.Bold | FontStyle.Italic);
 			text.Color = Color.FromArgb(128, 10, 20, 30);
@@ -263,6 +265,14 @@ namespace TelnoNo.Tests
 				{
 					list.Controls.OfType<ListBox>().Single().SelectedItem = draw;
 					Assert.Equal("0123456789AB", text.GetPropertyControl().Controls.OfType<TextBox>().Single().Text);
+					// a new outline in the panel redraws the preview
+					int redraws = 0;
+					EventHandler redraw = (s, e) => redraws++;
+					ApplicationManager.GetInstance().PreviewManager.Redraw += redraw;
+					ComboBox outline = (ComboBox)text.GetPropertyControl().Controls.Find("cboFutiMode", true)[0];
+					outline.SelectedIndex = (outline.SelectedIndex + 1) % 3;
+					ApplicationManager.GetInstance().PreviewManager.Redraw -= redraw;
+					Assert.Equal(1, redraws);
 				}
 				finally
 				{

@@ -58,7 +58,7 @@ namespace TelnoNo.Plugins.Extensions.TextObject
 			// Config stores only RGB, so these defaults always come back fully opaque.
 			this.color = System.Drawing.Color.FromArgb(c.DefautColor.R, c.DefautColor.G, c.DefautColor.B);
 
-			this.futimode = 0;
+			this.futimode = c.FutiMode;
 			this.futicolor = System.Drawing.Color.FromArgb(c.FutiColor.R, c.FutiColor.G, c.FutiColor.B);
 		}
 
@@ -112,19 +112,19 @@ namespace TelnoNo.Plugins.Extensions.TextObject
 				else
 				{
 					graphics.SmoothingMode = SmoothingMode.HighQuality;
-					var path = new GraphicsPath();
+					using var path = new GraphicsPath();
 					// The path em size is 1.3 times the font size, so a 12-point font gives 15.6.
 					path.AddString(this.text, this.font.FontFamily, (int)this.font.Style, this.font.Size * 1.3f, new System.Drawing.Point(0, 0), StringFormat.GenericDefault);
 
-					System.Drawing.Brush textbrush = new SolidBrush(this.color);
+					using System.Drawing.Brush textbrush = new SolidBrush(this.color);
 
 					// Outlines are stroked before FillPath, so the text body covers the inner half
 					// of each stroke.
 					if (futimode == 1)
 					{
 						// 縁細線
-						System.Drawing.Brush linebrush = new SolidBrush(this.futicolor);
-						System.Drawing.Pen pen = new System.Drawing.Pen(linebrush, 2);
+						using System.Drawing.Brush linebrush = new SolidBrush(this.futicolor);
+						using System.Drawing.Pen pen = new System.Drawing.Pen(linebrush, 2);
 						graphics.DrawPath(pen, path);
 					}
 					else
@@ -136,8 +136,8 @@ namespace TelnoNo.Plugins.Extensions.TextObject
 							// 51, 85, 255, and width i / 2 gives 4, 3, 2, 1, 0. Wide faint strokes
 							// go down first, with narrower, stronger ones on top.
 							int j = 255 / i;
-							System.Drawing.Brush linebrush = new SolidBrush(System.Drawing.Color.FromArgb(j, this.futicolor));
-							System.Drawing.Pen pen = new System.Drawing.Pen(linebrush, i / 2);
+							using System.Drawing.Brush linebrush = new SolidBrush(System.Drawing.Color.FromArgb(j, this.futicolor));
+							using System.Drawing.Pen pen = new System.Drawing.Pen(linebrush, i / 2);
 							graphics.DrawPath(pen, path);
 						}
 					}
@@ -202,7 +202,10 @@ namespace TelnoNo.Plugins.Extensions.TextObject
 		/// <returns></returns>
 		public override Size GetImageSize()
 		{
-			return this.GetImage(0).Size;
+			// With no text to draw there is no buffer; the size is then -1 by -1, as for an image
+			// that can't be read.
+			Image image = this.GetImage(0);
+			return image == null ? new Size(-1, -1) : image.Size;
 		}
 
 		/// <summary>
@@ -264,7 +267,7 @@ namespace TelnoNo.Plugins.Extensions.TextObject
 						break;
 					case "Font":
 						FontConverter fc = new FontConverter();
-						this.font = (System.Drawing.Font)fc.ConvertFromString(n.ChildNodes[0].Value);
+						this.Font = (System.Drawing.Font)fc.ConvertFromString(n.ChildNodes[0].Value);
 						break;
 					case "FutiMode":
 						this.futimode = Convert.ToInt16(n.ChildNodes[0].Value);
