@@ -9,6 +9,8 @@ using TelnoNo.Plugins.Extensions.VSQ;
 using TelnoNo.Plugins.Extensions.VSQEX;
 using TelnoNo.RSTimeTable;
 using Xunit;
+using Vsq = TelnoNo.Plugins.Extensions.VSQ.Analyzer.VSQ;
+using VsqEx = TelnoNo.Plugins.Extensions.VSQEX.Analyzer.VSQ;
 
 namespace TelnoNo.Tests
 {
@@ -178,6 +180,27 @@ namespace TelnoNo.Tests
 
 			// 0.1 s of closed mouth; a note shorter than that is kept whole.
 			Assert.Equal("0.5-0.6 ヲ/ヲ 0.6-1 を/o 1-1.5 あ/a 1.5-1.55 ぶ/M 2-2 /", Show(table));
+		}
+
+		/// <summary>
+		/// A tempo track holding an event the readers don't know refuses the file; a track that
+		/// ends without a control change is read as one that has it.
+		/// </summary>
+		[Fact]
+		public void VsqRefusesAnUnknownTempoTrackEventAndReadsATrackEndingWithoutControlChange()
+		{
+			string dir = TestFiles.NewFolder();
+			string file = VsqFile.Write(Path.Combine(dir, "song.vsq"), ("歌", VsqFile.Text(960, (480, 480, "あ", "a"))));
+			byte[] b = File.ReadAllBytes(file);
+			// The track chunk (from byte 33) without its control change "0 B0 63 00" before the end of track.
+			File.WriteAllBytes(Path.Combine(dir, "nocc.vsq"), b.Take(37).Concat(BitConverter.GetBytes(b.Length - 45).Reverse())
+				.Concat(b.Skip(41).Take(b.Length - 49)).Concat(b.Skip(b.Length - 4)).ToArray());
+			Assert.Equal(new Vsq(file).Tracks[0].GetTimeTable().GetTimes(), new Vsq(Path.Combine(dir, "nocc.vsq")).Tracks[0].GetTimeTable().GetTimes());
+
+			b[24] = 0x59;	// the tempo (FF 51) becomes a key signature
+			File.WriteAllBytes(file, b);
+			Assert.False(new Vsq().Load(file));
+			Assert.False(new VsqEx().Load(file));
 		}
 
 		[Fact]

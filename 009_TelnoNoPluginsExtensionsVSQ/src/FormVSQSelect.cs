@@ -25,7 +25,7 @@ namespace TelnoNo.Plugins.Extensions.VSQ
 			// while the user has not edited it.
 			if (this.textBoxName.Tag is string && (string)this.textBoxName.Tag == this.textBoxName.Text)
 			{
-				this.textBoxName.Text = ApplicationManager.GetInstance().TimeTableManager.GetNewName(
+				this.TableName = ApplicationManager.GetInstance().TimeTableManager.GetNewName(
 					System.IO.Path.GetFileNameWithoutExtension(_filename));
 			}
 		}

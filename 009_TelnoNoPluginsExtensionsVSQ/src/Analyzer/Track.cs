@@ -163,7 +163,8 @@ namespace TelnoNo.Plugins.Extensions.VSQ.Analyzer
 					}
 					else if (metacode == 0x2F)
 					{
-						// EndOfTrack
+						// EndOfTrack: the text read so far is the body, also when no control change came.
+						body = Encoding.GetEncoding("Shift-JIS").GetString(data, 0, dataPtr);
 						return true;
 					}
 					else

@@ -63,6 +63,10 @@ namespace TelnoNo.Plugins.Extensions.VSQ.Analyzer
 
 			tempos.Clear();
 			tracks.Clear();
+			beats.Clear();
+			temposBeforeIi = 0;
+			temposBeforeTime = 0;
+			temposBeforeSecond = 0;
 			byte[] tmp = new byte[4];
 
 			// All header fields are big-endian and are byte-swapped through ConvertToLittleEndian
@@ -128,7 +132,10 @@ namespace TelnoNo.Plugins.Extensions.VSQ.Analyzer
 				// Chunk 0 holds only tempo and beat events; Track numbers therefore start at 1.
 				if (i == 0)
 				{
-					AnalyzeTrack0(body, chlen);
+					if (!AnalyzeTrack0(body, chlen))
+					{
+						return false;
+					}
 				}
 				else
 				{

@@ -86,6 +86,9 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer
 
             tempos.Clear();
             tracks.Clear();
+            temposBeforeIi = 0;
+            temposBeforeTime = 0;
+            temposBeforeSecond = 0;
 
             int i;
             byte[] buff = new byte[4];
@@ -144,10 +147,16 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer
                     return false;
                 }
                 byte[] bodyBuff = new byte[length];
-                _stream.Read(bodyBuff, 0, length);
+                // A stream may hand over fewer bytes a call, so it is read until the chunk is whole.
+                int read = 0, n;
+                while (read < length && (n = _stream.Read(bodyBuff, read, length - read)) > 0)
+                    read += n;
 
                 if (i == 0)
-                    AnalyzeTrack0(bodyBuff, length);
+                {
+                    if (!AnalyzeTrack0(bodyBuff, length))
+                        return false;
+                }
                 else
                     tracks.Add(new Track(this, i, bodyBuff, length));
             }
