@@ -196,6 +196,7 @@ namespace TelnoNo.Tests
 			File.WriteAllBytes(Path.Combine(dir, "nocc.vsq"), b.Take(37).Concat(BitConverter.GetBytes(b.Length - 45).Reverse())
 				.Concat(b.Skip(41).Take(b.Length - 49)).Concat(b.Skip(b.Length - 4)).ToArray());
 			Assert.Equal(new Vsq(file).Tracks[0].GetTimeTable().GetTimes(), new Vsq(Path.Combine(dir, "nocc.vsq")).Tracks[0].GetTimeTable().GetTimes());
+			Assert.Equal(new VsqEx(file).Tracks[0].GetTimeTable().GetTimes(), new VsqEx(Path.Combine(dir, "nocc.vsq")).Tracks[0].GetTimeTable().GetTimes());
 
 			b[24] = 0x59;	// the tempo (FF 51) becomes a key signature
 			File.WriteAllBytes(file, b);

@@ -97,7 +97,7 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer {
 			
 			int index = 0;
 			// Each event is a variable-length delta time followed by an event byte; 0xFF is a meta
-			// event and 0xB0 ends the text.
+			// event, and 0xB0 or the end of track ends the text.
 			while ( index < _size ) {
 				VSQ.ReadNum( _data, ref index, _size );
 				
@@ -145,14 +145,14 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer {
 						bodyIndex += onlyLen - commentLen;
 						index += onlyLen;
 					} else if ( secondByte == 0x2f ) {
+						// End of track: the text read so far is the body, also when no 0xB0 came.
+						this.body = Encoding.GetEncoding( "Shift-JIS" ).GetString( bodyByte, 0, bodyIndex );
 						return true;
 					} else {
 						logger.Write( LogLevel.Warn, logName, "Unexpected format.(1)" );
 						return false;
 					}
 				} else if ( firstByte == 0xb0 ) {
-					// The body is set only here, so an end-of-track event before any 0xB0 leaves
-					// Body empty.
 					this.body = Encoding.GetEncoding( "Shift-JIS" ).GetString( bodyByte );
 					return true;
 				}
