@@ -1,5 +1,5 @@
 /* Stand-in for avifil32.dll, the Windows AVI file library, which can't be had here.
- * Only the calls VFWWrapper (001_TelnoNo/src/VFWWrapper) makes, with the signatures of its
+ * Only the calls VFWWrapper (src/VFWWrapper) makes, with the signatures of its
  * Definition.cs. Writes uncompressed RIFF AVI 1.0 files (hdrl/avih, one strl with strh and strf
  * per stream, movi, idx1) and reads a PCM .wav file as one audio stream. No codecs:
  * AVIMakeCompressedStream answers AVIERR_NOCOMPRESSOR. Reached through VFWWrapper.dll.config. */
