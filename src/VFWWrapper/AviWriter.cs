@@ -59,7 +59,7 @@ namespace VFWWrapper
 			Definition.GUID clsidMSVideo = Definition.GUID_AVI;
 			// The mode value passed here is the open flags for the output file; a failure closes
 			// everything opened so far before throwing.
-			int hr = Definition.AVIFileOpen(ref pfile,_fileName,4113u,ref clsidMSVideo);
+			int hr = Definition.AVIFileOpen(ref pfile,_fileName,Definition.OF_CREATE | Definition.OF_SHARE_EXCLUSIVE | Definition.OF_WRITE,ref clsidMSVideo);
 			if(hr != Definition.AVIERR_OK)
 			{
 				Close();
@@ -91,7 +91,7 @@ namespace VFWWrapper
 				dwScale = numerator,
 				dwStart = 0,
 				dwSuggestedBufferSize = (uint)(stride * _imageSize.Height),
-				fccHandler = _option?.Option.fccHandler ?? Definition.mmioFOURCC('D', 'I', 'B', ' '),
+				fccHandler = _option?.Option.fccHandler ?? Definition.comptypeDIB,
 				fccType = Definition.streamtypeVIDEO,
 				rcFrame = {
 					top = 0,
@@ -219,7 +219,7 @@ namespace VFWWrapper
 		IntPtr pWaveStream = IntPtr.Zero;
             // Opens the wave file read-only; every later failure releases in reverse order
             // whatever was already obtained.
-            hr = Definition.AVIFileOpen(ref iWaveFile,_filename,0u,IntPtr.Zero);
+            hr = Definition.AVIFileOpen(ref iWaveFile,_filename,Definition.OF_READ,IntPtr.Zero);
             if (hr != 0) {
                 throw new AviErrorException(hr);
             }

@@ -24,7 +24,7 @@ namespace VFWWrapper
 			info.Name = info.Driver = info.Description = "";
 
 			uint handle = Definition.ICOpen( Definition.ICTYPE_VIDEO, _option.Option.fccHandler,
-				4 );
+				Definition.ICMODE_QUERY );
 			// A zero handle means the driver could not be opened. All three fields then stay "",
 			// which OptionForm shows as no compression.
 			if ( handle != 0 )
@@ -74,9 +74,9 @@ namespace VFWWrapper
             {
                 //new 設定　デフォの圧縮設定
                 setting.cbSize = Marshal.SizeOf(setting.GetType());
-                setting.dwFlags = 1;
+                setting.dwFlags = Definition.ICMF_COMPVARS_VALID;
                 setting.fccHandler = Definition.comptypeDIB;
-                setting.lQ = -1;
+                setting.lQ = Definition.ICQUALITY_DEFAULT;
             }
 
             Definition.COMPVARS* ptr = &setting;
@@ -90,7 +90,7 @@ namespace VFWWrapper
             header.biWidth = 512;
             header.biHeight = 384;
             header.biPlanes = 1;
-            header.biCompression = 0;
+            header.biCompression = Definition.BI_RGB;
             header.biSizeImage = 589824;
             header.biXPelsPerMeter = 0;
             header.biYPelsPerMeter = 0;
@@ -112,7 +112,7 @@ namespace VFWWrapper
 
             if (Definition.ICCompressorChoose(
                 _hwnd,
-                1,
+                Definition.ICMF_CHOOSE_KEYFRAME,
                         ref header,
                         IntPtr.Zero,
                         ref setting, "圧縮設定"))
