@@ -137,7 +137,7 @@ namespace VFWWrapper
                     biSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(Definition.BITMAPINFOHEADER)),
                     biWidth = _imageSize.Width,
                     biHeight = _imageSize.Height,
-                    biPlanes = (ushort)1,
+                    biPlanes = 1,
                     biCompression = Definition.BI_RGB,
                     biSizeImage = (uint)(stride * _imageSize.Height),
                     biXPelsPerMeter = 0,
@@ -149,10 +149,10 @@ namespace VFWWrapper
                 switch (_type)
 				{
 					case AviBufferType.ARGB:
-						bmphdr.biBitCount = (ushort)32;
+						bmphdr.biBitCount = 32;
 						break;
 					case AviBufferType.RGB:
-						bmphdr.biBitCount = (ushort)24; 
+						bmphdr.biBitCount = 24; 
 						break;
 					default:
 						throw new UnknowTypeException();
@@ -174,7 +174,7 @@ namespace VFWWrapper
 		{
 			if(!isOpened) return;
             // オブジェクトの解放
-            if (buffer != null) ((System.IDisposable)buffer).Dispose();
+            if (buffer != null) buffer.Dispose();
             buffer = null;
 			
 			// The compressor stream is released before the raw stream it wraps, and both before

@@ -109,7 +109,7 @@ namespace VFWWrapper
 					dwKeyFrameEvery = (uint)lKey,
 					dwQuality = (uint)lQ,
 					dwBytesPerSecond = (uint)lDataRate * 1024,
-					dwFlags = (UInt32)(AVICOMPRESSF_VALID | (lDataRate > 0 ? AVICOMPRESSF_DATARATE : 0) | (lKey > 0 ? AVICOMPRESSF_KEYFRAMES : 0)),
+					dwFlags = AVICOMPRESSF_VALID | (lDataRate > 0 ? AVICOMPRESSF_DATARATE : 0) | (lKey > 0 ? AVICOMPRESSF_KEYFRAMES : 0),
 					lpFormat = IntPtr.Zero,
 					cbFormat = 0,
 					lpParms = this.lpState,
@@ -519,11 +519,7 @@ namespace VFWWrapper
 		/// </summary>
 		static Definition()
 		{
-			int d1 = 0x00020000;
-			int d2 = 0;
-			int d3 = 0;
-			byte[] d4 = new byte[] { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 };
-			GUID_AVI = new GUID((uint)d1, (ushort)d2, (ushort)d3, d4);
+			GUID_AVI = new GUID(0x00020000, 0, 0, new byte[] { 0xC0, 0, 0, 0, 0, 0, 0, 0x46 });
 			AVIERR_UNSUPPORTED = MAKE_AVIERR(101);
 			AVIERR_NOCOMPRESSOR = MAKE_AVIERR(113);
 			AVIERR_BADFORMAT = MAKE_AVIERR(102);

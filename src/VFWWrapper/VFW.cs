@@ -35,17 +35,17 @@ namespace VFWWrapper
 				StringBuilder name = new StringBuilder();
 				for ( int i = 0; i < icInfo.szName.Length; i++ )
 				{
-					name.Append( char.ConvertFromUtf32( (int)icInfo.szName[ i ] ) );
+					name.Append( char.ConvertFromUtf32( icInfo.szName[ i ] ) );
 				}
 				StringBuilder driver = new StringBuilder();
 				for ( int i = 0; i < icInfo.szDriver.Length; i++ )
 				{
-					driver.Append( char.ConvertFromUtf32( (int)icInfo.szDriver[ i ] ) );
+					driver.Append( char.ConvertFromUtf32( icInfo.szDriver[ i ] ) );
 				}
 				StringBuilder description = new StringBuilder();
 				for ( int i = 0; i < icInfo.szDescription.Length; i++ )
 				{
-					description.Append( char.ConvertFromUtf32( (int)icInfo.szDescription[ i ] ) );
+					description.Append( char.ConvertFromUtf32( icInfo.szDescription[ i ] ) );
 				}
 				info.Name = name.ToString();
 				info.Driver = driver.ToString();

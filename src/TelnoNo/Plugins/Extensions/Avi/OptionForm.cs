@@ -275,7 +275,7 @@ namespace TelnoNo.Plugins.Extensions.Avi
 					if ( i % ( ratio ) == 0 ) System.Windows.Forms.Application.DoEvents();
 					// 現在の位置
 					long position = (long)( startTime * ratio ) + i;
-					double sec = (double)position / (double)ratio;
+					double sec = position / ratio;
 
 					// 書き出すバイトの配列を取得
 					application.TimeLineManager.Now = sec;
@@ -286,7 +286,7 @@ namespace TelnoNo.Plugins.Extensions.Avi
 						bitmap.RotateFlip( RotateFlipType.Rotate180FlipX );
 					}
 					// バッファへコピー
-					using ( Graphics graphics = Graphics.FromImage( (Image)writer.Buffer ) )
+					using ( Graphics graphics = Graphics.FromImage( writer.Buffer ) )
 					{
 						// The buffer is cleared every frame so transparent canvas areas show the
 						// background colour rather than the previous frame.
@@ -300,7 +300,7 @@ namespace TelnoNo.Plugins.Extensions.Avi
 					lock ( option )
 					{
 						// プログレスバーを更新
-						option.Percentage = ( (double)i / (double)frameCount );
+						option.Percentage = ( (double)i / frameCount );
 
 						// On cancel the dialog stays open with its settings, unlike the completion
 						// and error paths, which close it.
@@ -362,7 +362,7 @@ namespace TelnoNo.Plugins.Extensions.Avi
 
 		private void buttonCompress_Click( object sender, EventArgs e )
 		{
-			CompressOption option = Utility.ShowOptionDialog( this.Handle, aviOption != null ? aviOption : null,
+			CompressOption option = Utility.ShowOptionDialog( this.Handle, aviOption,
 				( checkBoxOutputRGBA.Checked ) ? AviBufferType.ARGB : AviBufferType.RGB );
 			if ( option != null )
 			{
