@@ -56,10 +56,10 @@ namespace VFWWrapper
 			buffer = new Bitmap(_imageSize.Width,_imageSize.Height,pixelFormat);
 			Definition.AVIFileInit();
 
-			Definition.GUID clsidMSVideo = Definition.GUID_AVI;
+			Definition.GUID clsidAviFile = Definition.GUID_AVI;
 			// The mode value passed here is the open flags for the output file; a failure closes
 			// everything opened so far before throwing.
-			int hr = Definition.AVIFileOpen(ref pfile,_fileName,Definition.OF_CREATE | Definition.OF_SHARE_EXCLUSIVE | Definition.OF_WRITE,ref clsidMSVideo);
+			int hr = Definition.AVIFileOpen(ref pfile,_fileName,Definition.OF_CREATE | Definition.OF_SHARE_EXCLUSIVE | Definition.OF_WRITE,ref clsidAviFile);
 			if(hr != Definition.AVIERR_OK)
 			{
 				Close();
@@ -68,9 +68,9 @@ namespace VFWWrapper
 			// Finds a rate/scale pair whose ratio equals the frame rate: scale starts at 1 and is
 			// multiplied by ten until rate/scale matches exactly, or scale nears the uint limit.
 			// For 29.97 fps this ends at rate 2997, scale 100.
-			uint denominator = (uint)_frameRate,numerator = 1;
-			for(;((double)denominator/(double)numerator != _frameRate) && numerator < uint.MaxValue/16;
-				numerator *= 10,denominator = (uint)(_frameRate * (double)numerator));
+			uint rate = (uint)_frameRate,scale = 1;
+			for(;((double)rate/scale != _frameRate) && scale < uint.MaxValue/16;
+				scale *= 10,rate = (uint)(_frameRate * scale));
 			// The stride is read from a locked bitmap because GDI+ pads each row to a multiple of
 			// four bytes, so for 24-bit frames it can exceed width times three.
 			BitmapData bitmapData = buffer.LockBits(new Rectangle(0,0,_imageSize.Width,_imageSize.Height),ImageLockMode.ReadOnly,pixelFormat);
@@ -86,9 +86,9 @@ namespace VFWWrapper
 				dwInitialFrames = 0,
 				dwLength = 0,
 				dwQuality = uint.MaxValue,
-				dwRate = denominator,
+				dwRate = rate,
 				dwSampleSize = 0,
-				dwScale = numerator,
+				dwScale = scale,
 				dwStart = 0,
 				dwSuggestedBufferSize = (uint)(stride * _imageSize.Height),
 				fccHandler = _option?.Option.fccHandler ?? Definition.comptypeDIB,
@@ -117,8 +117,8 @@ namespace VFWWrapper
             {
                 if (_option != null)
                 {
-                    var option = _option.Option;
-                    hr = Definition.AVIMakeCompressedStream(out pCompress, pavi, ref option, IntPtr.Zero);
+                    var compressOptions = _option.Option;
+                    hr = Definition.AVIMakeCompressedStream(out pCompress, pavi, ref compressOptions, IntPtr.Zero);
                     if (hr != Definition.AVIERR_OK)
                     {
                         Close();
@@ -197,11 +197,11 @@ namespace VFWWrapper
 			buffer.RotateFlip(RotateFlipType.Rotate180FlipX);
 			BitmapData bitmapData = buffer.LockBits(new Rectangle(0,0,buffer.Width,buffer.Height),ImageLockMode.ReadOnly,buffer.PixelFormat == PixelFormat.Format32bppPArgb ? PixelFormat.Format32bppArgb : buffer.PixelFormat);
 			// Each frame goes at the next position in the stream and is marked as a key frame.
-			int wfRtn = Definition.AVIStreamWrite(pOut,count,1,bitmapData.Scan0,bitmapData.Stride * bitmapData.Height,Definition.AVIIF_KEYFRAME,IntPtr.Zero,IntPtr.Zero);
-			if(wfRtn != Definition.AVIERR_OK)
+			int hr = Definition.AVIStreamWrite(pOut,count,1,bitmapData.Scan0,bitmapData.Stride * bitmapData.Height,Definition.AVIIF_KEYFRAME,IntPtr.Zero,IntPtr.Zero);
+			if(hr != Definition.AVIERR_OK)
 			{
 				buffer.UnlockBits(bitmapData);
-				throw new AviErrorException(wfRtn);
+				throw new AviErrorException(hr);
 			}
 			buffer.UnlockBits(bitmapData);
 			// The count only advances after a successful write, so a failed frame keeps its
@@ -212,7 +212,7 @@ namespace VFWWrapper
         {
 			if(!isOpened) throw new NotOpendException();
 
-            int hr, ret = 0;
+            int hr, formatSize = 0;
 			Definition.AVISTREAMINFO strhdr;
         
         int iWaveFile = 0;
@@ -232,16 +232,16 @@ namespace VFWWrapper
             }
 
 			//WAVEFORMATEX 構造体（通常 PCM の波形データのフォーマットを記述するために使用される構造体です。）のサイズを得ます
-			hr = Definition.AVIStreamReadFormat(pWaveStream, 0, IntPtr.Zero, ref ret);
+			hr = Definition.AVIStreamReadFormat(pWaveStream, 0, IntPtr.Zero, ref formatSize);
             if (hr != 0) {
                 Definition.AVIStreamRelease(pWaveStream);
                 Definition.AVIFileRelease(iWaveFile);
                 throw new AviErrorException(hr);
             }
 
-			var format = System.Runtime.InteropServices.Marshal.AllocHGlobal(ret);
+			var format = System.Runtime.InteropServices.Marshal.AllocHGlobal(formatSize);
 			//フォーマットを得ます。
-			hr = Definition.AVIStreamReadFormat(pWaveStream, 0, format, ref ret);
+			hr = Definition.AVIStreamReadFormat(pWaveStream, 0, format, ref formatSize);
             if (hr != 0) {
                 Definition.AVIStreamRelease(pWaveStream);
                 Definition.AVIFileRelease(iWaveFile);
@@ -283,7 +283,7 @@ namespace VFWWrapper
                 throw new AviErrorException(hr);
             }
 			//ストリームの形式を設定します。
-			hr = Definition.AVIStreamSetFormat(pStream, 0, format, ret);
+			hr = Definition.AVIStreamSetFormat(pStream, 0, format, formatSize);
             if (hr != 0) {
 
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(samples);
