@@ -61,7 +61,7 @@ namespace VFWWrapper
         public static unsafe CompressOption ShowOptionDialog(IntPtr _hwnd, CompressOption _base, AviBufferType _type)
         {
             Definition.AVICOMPRESSOPTIONS option = new Definition.AVICOMPRESSOPTIONS();
-            bool flag = false;
+            bool chosen = false;
 
             Definition.COMPVARS setting = new Definition.COMPVARS();
             // Starting from the previous option makes the chooser reopen with the last selection.
@@ -118,11 +118,11 @@ namespace VFWWrapper
                         ref setting, "圧縮設定"))
             {
                 option = ptr->ToAVICOMPRESSOPTIONS();
-                flag = true;
+                chosen = true;
             }
 
             // Dismissing the chooser returns null, and the caller then keeps its current option.
-            if (!flag)
+            if (!chosen)
             {
                 return null;
             }

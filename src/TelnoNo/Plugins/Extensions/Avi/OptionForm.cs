@@ -130,11 +130,11 @@ namespace TelnoNo.Plugins.Extensions.Avi
 				MessageBox.Show( "終了時間が不正です。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error );
 				return;
 			}
-			double ratio = 0;
+			double fps = 0;
 			try
 			{
-				ratio = Convert.ToDouble( this.comboBoxFPS.Text );
-				if ( ratio <= 0 ) throw new Exception();
+				fps = Convert.ToDouble( this.comboBoxFPS.Text );
+				if ( fps <= 0 ) throw new Exception();
 			}
 			catch
 			{
@@ -198,7 +198,7 @@ namespace TelnoNo.Plugins.Extensions.Avi
 			// 設定を保存
 			AviConfig.GetIncetance().FilePath = Path.GetDirectoryName( this.textBoxFileName.Text );
 			AviConfig.GetIncetance().Reverse = this.checkBoxUpDownReverse.Checked;
-			AviConfig.GetIncetance().DefaultFPS = ratio;
+			AviConfig.GetIncetance().DefaultFPS = fps;
 
 			// 出力するシーン長を取得
 			double sceneLength = application.PreviewManager.Length;
@@ -222,7 +222,7 @@ namespace TelnoNo.Plugins.Extensions.Avi
 				Bitmap bitmap = (Bitmap)application.CanvasManager.Draw();
 
 				// 出力するファイルの指定
-				writer.Open( this.textBoxFileName.Text, ratio, bitmap.Size,
+				writer.Open( this.textBoxFileName.Text, fps, bitmap.Size,
 					( checkBoxOutputRGBA.Checked ) ? AviBufferType.ARGB : AviBufferType.RGB, aviOption );
 
 				// サウンドを付加する場合は書き出し
@@ -265,17 +265,17 @@ namespace TelnoNo.Plugins.Extensions.Avi
 				}
 
 				// 書き出すフレーム数
-				long frameCount = (long)( ( endTime - startTime ) * ratio );
+				long frameCount = (long)( ( endTime - startTime ) * fps );
 
 				// 書き出し
 				for ( long i = 0; i < frameCount; i++ )
 				{
 					// This keeps the dialog responsive during rendering. At 30 fps it pumps
 					// messages once every 30 frames.
-					if ( i % ( ratio ) == 0 ) System.Windows.Forms.Application.DoEvents();
+					if ( i % ( fps ) == 0 ) System.Windows.Forms.Application.DoEvents();
 					// 現在の位置
-					long position = (long)( startTime * ratio ) + i;
-					double sec = position / ratio;
+					long position = (long)( startTime * fps ) + i;
+					double sec = position / fps;
 
 					// 書き出すバイトの配列を取得
 					application.TimeLineManager.Now = sec;
