@@ -1,6 +1,6 @@
 /*
  * Stand-in for two entry points of the Windows kernel32.dll: QueryPerformanceCounter and
- * QueryPerformanceFrequency, as TelnoNo.Manager.ViewManager (004) calls them to time playback.
+ * QueryPerformanceFrequency, as TelnoNo.Manager.ViewManager calls them to time playback.
  * The counter is the monotonic clock in nanoseconds, so the frequency is 1,000,000,000 per
  * second. Built as libkernel32timer.so and reached through the <dllmap> of TelnoNo.exe.config.
  */
