@@ -224,7 +224,7 @@ namespace TelnoNo
 		/// Rebuilds the view from the list in list order, so the list order is the order in which
 		/// singers are passed to AddSinger.
 		/// </summary>
-		private void RefresfViewSetting()
+		private void RefreshViewSetting()
 		{
 			view.Clear();
 			foreach (ListViewItem item in listViewSinger.Items)
@@ -266,7 +266,7 @@ namespace TelnoNo
 				textBoxSingerPosition.Text = "0, 0";
 				textBoxSingerPosition.Tag = new Point(0, 0);
 
-				RefresfViewSetting();
+				RefreshViewSetting();
 				pictureBoxMain.Refresh();
 			}
 		}
@@ -291,7 +291,7 @@ namespace TelnoNo
 					tag.Scale.ToString());
 				item.Tag = tag;
 
-				RefresfViewSetting();
+				RefreshViewSetting();
 				pictureBoxMain.Refresh();
 			}
 		}
@@ -304,7 +304,7 @@ namespace TelnoNo
 			}
 			listViewSinger.Items.Remove(listViewSinger.SelectedItems[0]);
 
-			RefresfViewSetting();
+			RefreshViewSetting();
 			pictureBoxMain.Refresh();
 		}
 
@@ -333,7 +333,7 @@ namespace TelnoNo
 			listViewSinger.Items.Insert(selIndex - 1, item_a);
 			listViewSinger.Items.Insert(selIndex, item_b);
 
-			RefresfViewSetting();
+			RefreshViewSetting();
 			pictureBoxMain.Refresh();
 		}
 
@@ -360,7 +360,7 @@ namespace TelnoNo
 			listViewSinger.Items.Insert(selIndex, item_b);
 			listViewSinger.Items.Insert(selIndex + 1, item_a);
 
-			RefresfViewSetting();
+			RefreshViewSetting();
 			pictureBoxMain.Refresh();
 		}
 

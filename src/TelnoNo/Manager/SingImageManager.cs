@@ -18,7 +18,7 @@ namespace TelnoNo.Manager
     /// </summary>
     class SingImageManager : IDisposable
     {
-        double prevTiem;
+        double prevTime;
         int uniti;
         IList<Unit> units;
         VSQReader vsq;
@@ -32,7 +32,7 @@ namespace TelnoNo.Manager
             singer = _singer;
             track = _track;
             units = track.GetTimeTable().GetUnits();
-            prevTiem = 0;
+            prevTime = 0;
             uniti = 0;
             Size size = GetSize();
             buffer = new Bitmap(size.Width, size.Height);
@@ -50,8 +50,8 @@ namespace TelnoNo.Manager
             Unit unit = null;
             // The unit cursor only moves forward; seeking backwards restarts the scan from the
             // first unit.
-            if (prevTiem > _time) {
-                prevTiem = _time;
+            if (prevTime > _time) {
+                prevTime = _time;
                 uniti = 0;
             }
             // A time of zero or less skips the scan, so the rest image is drawn.
@@ -112,7 +112,7 @@ namespace TelnoNo.Manager
             }
 
             // Remembered so the next call can tell a backwards seek.
-            prevTiem = _time;
+            prevTime = _time;
             return buffer;
         }
 
