@@ -64,7 +64,7 @@ namespace TelnoNo.Singer
 				else if (e.Name == "Animation")
 				{
 					SingerImageAnimation a = new SingerImageAnimation(this, Convert.ToInt32(e.GetAttribute("count")), _dir);
-					a.Interva = Convert.ToDouble(e.GetAttribute("interval"), CultureInfo.InvariantCulture);
+					a.Interval = Convert.ToDouble(e.GetAttribute("interval"), CultureInfo.InvariantCulture);
 					AddSlots(links, e, a.Images, a.Offsets);
 					image = a;
 				}
@@ -87,7 +87,7 @@ namespace TelnoNo.Singer
 				}
 				if (e.HasAttribute("trigger"))
 				{
-					image.Trigger = triggers.GetTriger(e.GetAttribute("trigger"));
+					image.Trigger = triggers.GetTrigger(e.GetAttribute("trigger"));
 				}
 				images[image.Name] = image;
 			}

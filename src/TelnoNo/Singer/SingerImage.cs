@@ -252,7 +252,7 @@ namespace TelnoNo.Singer
 			return HandOn(images[index]);
 		}
 
-		public double Interva
+		public double Interval
 		{
 			get
 			{

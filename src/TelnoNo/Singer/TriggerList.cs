@@ -25,7 +25,7 @@ namespace TelnoNo.Singer
 		/// <summary>
 		/// Returns null for an unknown name.
 		/// </summary>
-		public Trigger GetTriger(string _name)
+		public Trigger GetTrigger(string _name)
 		{
 			if (!triggers.ContainsKey(_name))
 			{
