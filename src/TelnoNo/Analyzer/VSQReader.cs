@@ -72,13 +72,13 @@ namespace TelnoNo.Analyzer
                 return false;
             }
             _stream.Read(buf, 0, 4);
-            int np = BitConverter.ToInt32(ConvertToLittleEndian(buf, 4), 0);
-            if(np != 0x06) {
+            int headerSize = BitConverter.ToInt32(ConvertToLittleEndian(buf, 4), 0);
+            if(headerSize != 0x06) {
                 return false;
             }
             _stream.Read(buf, 0, 2);
-            short formantType = BitConverter.ToInt16(ConvertToLittleEndian(buf, 2), 0);
-            if(formantType != 1) {
+            short formatType = BitConverter.ToInt16(ConvertToLittleEndian(buf, 2), 0);
+            if(formatType != 1) {
                 return false;
             }
             _stream.Read(buf, 0, 2);
@@ -103,22 +103,22 @@ namespace TelnoNo.Analyzer
                     return false;
                 }
                 _stream.Read(buf, 0, 4);
-                int nt = BitConverter.ToInt32(ConvertToLittleEndian(buf, 4), 0);
-                if(nt < 0) {
+                int trackSize = BitConverter.ToInt32(ConvertToLittleEndian(buf, 4), 0);
+                if(trackSize < 0) {
                     return false;
                 }
                 // Reading fails if the stream ends before the chunk's declared length is reached.
-                byte[] data = ReadBlock(_stream, nt);
+                byte[] data = ReadBlock(_stream, trackSize);
                 if(data == null) {
                     return false;
                 }
                 if(trackID == 0) {
                     // The result of AnalyzeTrack0 is ignored, so a malformed track 0 still lets
                     // loading succeed, possibly with tempo left at 0.
-                    AnalyzeTrack0(data, nt);
+                    AnalyzeTrack0(data, trackSize);
                 }
                 else {
-                    tracks.Add(new Track(this, (int)trackID, data, nt));
+                    tracks.Add(new Track(this, trackID, data, trackSize));
                 }
             }
             return true;
