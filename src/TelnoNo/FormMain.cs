@@ -372,8 +372,8 @@ namespace TelnoNo
 			// Fit factor for letterboxing: the smaller of the width and height ratios, capped at
 			// 1.0 so the canvas is shrunk but never enlarged. Example: a 512x384 canvas in a
 			// 708x425 box gives rH=1.38 and rV=1.11, so r=1.0 and the offsets are (98, 20).
-			double rH = (double)(windowSize.Width) / (double)(imgSize.Width);
-			double rV = (double)(windowSize.Height) / (double)(imgSize.Height);
+			double rH = (double)(windowSize.Width) / imgSize.Width;
+			double rV = (double)(windowSize.Height) / imgSize.Height;
 			double r = (rH < rV) ? rH : rV;
 
 			if (r > 1.0)
