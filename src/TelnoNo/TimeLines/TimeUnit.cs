@@ -21,7 +21,7 @@ namespace TelnoNo.TimeLines
 		Point position = new Point(0, 0);
 		double scale = 1;
 		bool fadeIn;
-		bool faseOut;
+		bool fadeOut;
 		bool bMove;
 		/// <summary>
 		/// EndScale and EndPosition default to the same values as Scale and Position, so enabling
@@ -116,8 +116,8 @@ namespace TelnoNo.TimeLines
 		/// </summary>
 		public bool FadeOut
 		{
-			get { return faseOut; }
-			set { faseOut=value; }
+			get { return fadeOut; }
+			set { fadeOut=value; }
 		}
 		/// <summary>
 		/// 移動チェック
