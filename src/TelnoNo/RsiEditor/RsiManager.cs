@@ -113,8 +113,8 @@ namespace TelnoNo.RsiEditor
 		{
 			XmlElement elm;
 			XmlNodeList elmXList;
-			int pos = 0;
-			int posA = 0;
+			int eyecnt = 0;
+			int mouthcnt = 0;
 			XmlDocument doc = new XmlDocument();
 			// Setting XmlResolver to null stops external entities and DTDs from being resolved
 			// while the file is parsed.
@@ -123,10 +123,10 @@ namespace TelnoNo.RsiEditor
 			{
 				doc.Load(_stream);
 			}
-			catch(Exception expel)
+			catch(Exception ex)
 			{
 				//エラーが発生した
-				Logger.GetInstance().Write(LogLevel.Warn, "RsiManager", string.Format("XML解析でエラーが発生しました：{0}",expel.Message));
+				Logger.GetInstance().Write(LogLevel.Warn, "RsiManager", string.Format("XML解析でエラーが発生しました：{0}",ex.Message));
 				return false;
 			}
 
@@ -184,11 +184,11 @@ namespace TelnoNo.RsiEditor
 				return false;
 			}
 
-			foreach(XmlNode nn in elmXList[0].ChildNodes)
+			foreach(XmlNode node in elmXList[0].ChildNodes)
 			{
-				if(nn is XmlElement)
+				if(node is XmlElement)
 				{
-					elm = (XmlElement)nn;
+					elm = (XmlElement)node;
 					// Every element directly under Images must carry a "name" attribute, because
 					// this log line reads it before the element name is checked, and a missing
 					// attribute throws NullReferenceException.
@@ -250,22 +250,22 @@ namespace TelnoNo.RsiEditor
 										// Extra eyes past MC_EYEADDMAX are skipped; continue moves
 										// to the next node of the foreach, so any later extra
 										// mouths are still read.
-										if(pos >= MC_EYEADDMAX)
+										if(eyecnt >= MC_EYEADDMAX)
 											continue;
 							
 										// An extra eye or mouth without a "trigger" attribute
 										// throws NullReferenceException.
-										EyeAddName[pos] = elm.Attributes["trigger"].Value;
-										EyeAdd[pos] = elm.Attributes["path"].Value.Replace("/","\\");
-										pos++;
+										EyeAddName[eyecnt] = elm.Attributes["trigger"].Value;
+										EyeAdd[eyecnt] = elm.Attributes["path"].Value.Replace("/","\\");
+										eyecnt++;
 									}
 									else if(elm.Attributes["name"].Value.ToString().Length > 6
 										&& elm.Attributes["name"].Value.ToString().Substring(0,6) == "mouth_"
-										&& posA < MC_MOUTHADDMAX)
+										&& mouthcnt < MC_MOUTHADDMAX)
 									{
-										MouthAddName[posA] = elm.Attributes["trigger"].Value;
-										MouthAdd[posA] = elm.Attributes["path"].Value.Replace("/","\\");
-										posA++;
+										MouthAddName[mouthcnt] = elm.Attributes["trigger"].Value;
+										MouthAdd[mouthcnt] = elm.Attributes["path"].Value.Replace("/","\\");
+										mouthcnt++;
 									}
 									break;
 							}
