@@ -244,8 +244,8 @@ namespace TelnoNo.RsiEditor
 									// Any "eye_" name other than the three fixed ones counts as an
 									// extra eye; its trigger attribute, not the name, becomes the
 									// label used when saving.
-									if(elm.Attributes["name"].Value.ToString().Length > 4
-										&& elm.Attributes["name"].Value.ToString().Substring(0,4) == "eye_")
+									if(elm.Attributes["name"].Value.Length > 4
+										&& elm.Attributes["name"].Value.Substring(0,4) == "eye_")
 									{
 										// Extra eyes past MC_EYEADDMAX are skipped; continue moves
 										// to the next node of the foreach, so any later extra
@@ -259,8 +259,8 @@ namespace TelnoNo.RsiEditor
 										EyeAdd[eyecnt] = elm.Attributes["path"].Value.Replace("/","\\");
 										eyecnt++;
 									}
-									else if(elm.Attributes["name"].Value.ToString().Length > 6
-										&& elm.Attributes["name"].Value.ToString().Substring(0,6) == "mouth_"
+									else if(elm.Attributes["name"].Value.Length > 6
+										&& elm.Attributes["name"].Value.Substring(0,6) == "mouth_"
 										&& mouthcnt < MC_MOUTHADDMAX)
 									{
 										MouthAddName[mouthcnt] = elm.Attributes["trigger"].Value;
