@@ -103,10 +103,10 @@ namespace RSIOptimizer
                                     srcBmp = new Bitmap(bmpTemp);
 
                                 // 最適なサイズを計算する
-                                Rectangle? size1 = CalculateSize(srcBmp);
+                                Rectangle? cropRect = CalculateSize(srcBmp);
 
                                 // サイズ計算に失敗したら、この画像は無視
-                                if (!size1.HasValue)
+                                if (!cropRect.HasValue)
                                 {
                                     // A fully transparent image is skipped and not cached, so entries
                                     // sharing it are checked again and also left unchanged.
@@ -115,15 +115,15 @@ namespace RSIOptimizer
                                 }
 
                                 // 中心座標の調整を行う
-                                center.X = center.X - size1.Value.X;
-                                center.Y = center.Y - size1.Value.Y;
+                                center.X = center.X - cropRect.Value.X;
+                                center.Y = center.Y - cropRect.Value.Y;
 
                                 // サイズ調整
-                                size.Width = size1.Value.Width;
-                                size.Height = size1.Value.Height;
+                                size.Width = cropRect.Value.Width;
+                                size.Height = cropRect.Value.Height;
 
                                 // キャッシュに保存
-                                offsetDic.Add(path, size1.Value.Location);
+                                offsetDic.Add(path, cropRect.Value.Location);
                                 sizeDic.Add(path, size);
 
                                 // 新しくレイアウトされた画像を作成
@@ -136,7 +136,7 @@ namespace RSIOptimizer
                                         g.Clear(Color.Transparent);
                                         // Only the crop rectangle is copied, at 1:1 scale, to the
                                         // origin of the new bitmap.
-                                        g.DrawImage(srcBmp, new Rectangle(0, 0, dstBmp.Width, dstBmp.Height), size1.Value, GraphicsUnit.Pixel);
+                                        g.DrawImage(srcBmp, new Rectangle(0, 0, dstBmp.Width, dstBmp.Height), cropRect.Value, GraphicsUnit.Pixel);
                                     }
                                     // 保存
                                     dstBmp.Save(path);
