@@ -69,12 +69,12 @@ namespace TelnoNo.Plugins.Extensions.TextObject
         public static bool Load(string _path)
         {
             
-            using (TextReader writer = new StreamReader(_path))
+            using (TextReader reader = new StreamReader(_path))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(Config));
                 // Load swaps in a new object, so references fetched earlier from GetIncetance keep
                 // the old values.
-                instance = (Config)serializer.Deserialize(writer);
+                instance = (Config)serializer.Deserialize(reader);
             }
             
 
