@@ -135,8 +135,8 @@ namespace TelnoNo.Plugins.Extensions.TextObject
 							// Five passes run with i = 9, 7, 5, 3, 1. Alpha 255 / i gives 28, 36,
 							// 51, 85, 255, and width i / 2 gives 4, 3, 2, 1, 0. Wide faint strokes
 							// go down first, with narrower, stronger ones on top.
-							int j = 255 / i;
-							using System.Drawing.Brush linebrush = new SolidBrush(System.Drawing.Color.FromArgb(j, this.futicolor));
+							int alpha = 255 / i;
+							using System.Drawing.Brush linebrush = new SolidBrush(System.Drawing.Color.FromArgb(alpha, this.futicolor));
 							using System.Drawing.Pen pen = new System.Drawing.Pen(linebrush, i / 2);
 							graphics.DrawPath(pen, path);
 						}
