@@ -56,7 +56,7 @@ namespace TelnoNo.Plugins.Extensions.SimpleImage {
 			propertyControl = new PropertyControl(this);
 			// Creates the shared Config, so Config.Save writes a file even before any folder is
 			// picked.
-			Config config = Config.GetIncetance();
+			Config.GetIncetance();
 		}
 		#endregion
 		#region GraphicObject の実装
