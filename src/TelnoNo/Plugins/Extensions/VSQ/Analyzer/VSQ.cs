@@ -64,7 +64,7 @@ namespace TelnoNo.Plugins.Extensions.VSQ.Analyzer
 			tempos.Clear();
 			tracks.Clear();
 			beats.Clear();
-			temposBeforeIi = 0;
+			temposBeforeIndex = 0;
 			temposBeforeTime = 0;
 			temposBeforeSecond = 0;
 			byte[] tmp = new byte[4];
@@ -159,7 +159,7 @@ namespace TelnoNo.Plugins.Extensions.VSQ.Analyzer
 			// going backwards restarts from tick 0.
 			if (_time < temposBeforeTime)
 			{
-				temposBeforeIi = 0;
+				temposBeforeIndex = 0;
 				temposBeforeTime = 0;
 				temposBeforeSecond = 0;
 			}
@@ -168,22 +168,22 @@ namespace TelnoNo.Plugins.Extensions.VSQ.Analyzer
 
 			double ret = temposBeforeSecond;
 
-			for (int i = temposBeforeIi+1; i < tempos.Count; i++)
+			for (int i = temposBeforeIndex+1; i < tempos.Count; i++)
 			{
 				if (tempos[i].Time > _time)
 				{
 					// this is the last scan.
-					int tp = _time - tempos[i - 1].Time;
-					double tp2 = (double)tempos[i - 1].Tempo / (1000 * 1000 * (double)timeUnit);
-					ret += tp * tp2;
+					int ticks = _time - tempos[i - 1].Time;
+					double secondsPerTick = (double)tempos[i - 1].Tempo / (1000 * 1000 * (double)timeUnit);
+					ret += ticks * secondsPerTick;
 					return ret;
 				}
 				else
 				{
-					int tp = tempos[i].Time - tempos[i - 1].Time;
-					double tp2 = (double)tempos[i - 1].Tempo / (1000 * 1000 * (double)timeUnit);
-					ret += tp * tp2;
-					temposBeforeIi = i;
+					int ticks = tempos[i].Time - tempos[i - 1].Time;
+					double secondsPerTick = (double)tempos[i - 1].Tempo / (1000 * 1000 * (double)timeUnit);
+					ret += ticks * secondsPerTick;
+					temposBeforeIndex = i;
 					temposBeforeSecond = ret;
 				}
 			}
@@ -191,9 +191,9 @@ namespace TelnoNo.Plugins.Extensions.VSQ.Analyzer
 			//scan end
 			{
 				// Past the last tempo change its tempo holds to the end of the song.
-				int tp = _time - tempos[tempos.Count - 1].Time;
-				double tp2 = (double)tempos[tempos.Count - 1].Tempo / (1000 * 1000 * (double)timeUnit);
-				ret += tp * tp2;
+				int ticks = _time - tempos[tempos.Count - 1].Time;
+				double secondsPerTick = (double)tempos[tempos.Count - 1].Tempo / (1000 * 1000 * (double)timeUnit);
+				ret += ticks * secondsPerTick;
 			}
 
 			return ret;
@@ -245,7 +245,7 @@ namespace TelnoNo.Plugins.Extensions.VSQ.Analyzer
 			public byte[] TimeSig = new byte[4];
 		}
 
-		int temposBeforeIi = 0;
+		int temposBeforeIndex = 0;
 		int temposBeforeTime = 0;
 		double temposBeforeSecond = 0;
 		/// <summary>

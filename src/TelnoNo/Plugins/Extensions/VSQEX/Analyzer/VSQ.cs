@@ -33,7 +33,7 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer
         /// Cache of the last tempo index and its elapsed seconds, so converting ascending times
         /// resumes where it left off instead of rescanning.
         /// </summary>
-        int temposBeforeIi = 0;
+        int temposBeforeIndex = 0;
         int temposBeforeTime = 0;
         double temposBeforeSecond = 0;
 
@@ -86,7 +86,7 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer
 
             tempos.Clear();
             tracks.Clear();
-            temposBeforeIi = 0;
+            temposBeforeIndex = 0;
             temposBeforeTime = 0;
             temposBeforeSecond = 0;
 
@@ -178,7 +178,7 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer
             // Moving backwards invalidates the cache, so the scan restarts from the first tempo.
             if (_time < temposBeforeTime)
             {
-                temposBeforeIi = 0;
+                temposBeforeIndex = 0;
                 temposBeforeTime = 0;
                 temposBeforeSecond = 0;
             }
@@ -188,30 +188,30 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer
 
             // Starts after the cached index; each full tempo span crossed is added to the cache
             // before the loop continues.
-            for (int i = temposBeforeIi + 1; ; i++)
+            for (int i = temposBeforeIndex + 1; ; i++)
             {
                 if (i >= tempos.Count)
                 {
                     int rest = _time - tempos[tempos.Count - 1].Time;
-                    double tc = tempos[tempos.Count - 1].Tempo / 1000000.0 / timeUnit;
-                    second += rest * tc;
+                    double secondsPerTick = tempos[tempos.Count - 1].Tempo / 1000000.0 / timeUnit;
+                    second += rest * secondsPerTick;
 
                     break;
                 }
                 if (tempos[i].Time > _time)
                 {
                     int rest = _time - tempos[i - 1].Time;
-                    double tc = tempos[i - 1].Tempo / 1000000.0 / timeUnit;
-                    second += rest * tc;
+                    double secondsPerTick = tempos[i - 1].Tempo / 1000000.0 / timeUnit;
+                    second += rest * secondsPerTick;
 
                     break;
                 }
 
-                int t = tempos[i].Time - tempos[i - 1].Time;
-                double change = tempos[i - 1].Tempo / 1000000.0 / timeUnit;
-                second += t * change;
+                int span = tempos[i].Time - tempos[i - 1].Time;
+                double spanSecondsPerTick = tempos[i - 1].Tempo / 1000000.0 / timeUnit;
+                second += span * spanSecondsPerTick;
 
-                temposBeforeIi = i;
+                temposBeforeIndex = i;
                 temposBeforeSecond = second;
             }
 
