@@ -101,8 +101,8 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer
             }
 
             _stream.Read(buff, 0, 4);
-            int chankLength = BitConverter.ToInt32(ConvertToLittleEndian(buff, 4), 0);
-            if (chankLength != 6)
+            int headerLength = BitConverter.ToInt32(ConvertToLittleEndian(buff, 4), 0);
+            if (headerLength != 6)
             {
                 logger.Write(LogLevel.Error, logName, "Illegal chank length.");
                 return false;
@@ -252,7 +252,7 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer
         }
 
         /// <summary>
-        /// Walks the meta events of the tempo track using delta times accumulated into x. Only
+        /// Walks the meta events of the tempo track using delta times accumulated into time. Only
         /// track name, tempo, time signature and end-of-track are accepted; any other event fails
         /// the parse.
         /// </summary>
@@ -261,63 +261,63 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer
             Logger logger = Logger.GetInstance();
 
             int i = 0;
-            int x = 0;
+            int time = 0;
 
             tempos.Clear();
             while (i < _size)
             {
                 int sa = ReadNum(_data, ref i, _size);
-                x += sa;
+                time += sa;
 
                 if (_data[i++] != 0xff)
                 {
                     logger.Write(LogLevel.Error, logName, "Unexpected format.(1)");
                     return false;
                 }
-                byte argc = _data[i++];
+                byte metaType = _data[i++];
 
-                if (argc == 0x03)
+                if (metaType == 0x03)
                 {
-                    int y = _data[i++];
-                    i += y;
+                    int size = _data[i++];
+                    i += size;
                 }
-                else if (argc == 0x51)
+                else if (metaType == 0x51)
                 {
-                    int y = _data[i++];
-                    if (y == 3)
+                    int size = _data[i++];
+                    if (size == 3)
                     {
                         byte[] buf = new byte[4];
-                        for (int j = 0; j < y && j < 4; j++)
+                        for (int j = 0; j < size && j < 4; j++)
                         {
                             // The three big-endian tempo bytes are placed reversed into the low
                             // bytes of a little-endian int, leaving the top byte zero.
                             buf[2 - j] = _data[i + j];
                         }
-                        i += y;
+                        i += size;
 
                         TempoUnit tu = new TempoUnit();
-                        tu.Time = x;
+                        tu.Time = time;
                         tu.Tempo = BitConverter.ToInt32(buf, 0);
 
                         tempos.Add(tu);
                     }
                     else
-                        i += y;
+                        i += size;
                 }
-                else if (argc == 0x58)
+                else if (metaType == 0x58)
                 {
-                    int y = _data[i++];
+                    int size = _data[i++];
                     // Only a time signature at tick 0 is stored; later changes are skipped.
-                    if (x == 0)
+                    if (time == 0)
                     {
-                        for (int j = 0; j < y && j < 4; j++)
+                        for (int j = 0; j < size && j < 4; j++)
                         {
                             timeSig[j] = _data[i + j];
                         }
                     }
-                    i += y;
+                    i += size;
                 }
-                else if (argc == 0x2f)
+                else if (metaType == 0x2f)
                     return true;
                 else
                 {
