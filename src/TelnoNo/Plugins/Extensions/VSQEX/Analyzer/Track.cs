@@ -55,8 +55,7 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer {
 		}
 		
 		public IList<string> GetSectionNames() {
-			List<string> sectionNames = new List<string>( this.sections.Keys );
-			return sectionNames;
+			return new List<string>( this.sections.Keys );
 		}
 		public VSQTimeTable GetTimeTable() {
 			return this.timeTable;
@@ -127,23 +126,23 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer {
 					} else if ( secondByte == 0x01 ) {
 						if ( index >= _size )
 							break;
-						int onlyLen = _data[index++];
+						int textLen = _data[index++];
 						// Each text event starts with an eight-character tag shaped like
 						// "ID:0000:"; only the bytes after it are appended to the body.
-						int commentLen = "ID:0000:".Length;
+						int skipLen = "ID:0000:".Length;
 						
 						// Rejects a text event shorter than its tag, one that runs past _size, or
 						// one that would overflow the body buffer; the whole load then fails.
-						if ( onlyLen < commentLen || index + onlyLen > _size ||
-							bodyIndex + ( onlyLen - commentLen ) > bodyByte.Length ) {
+						if ( textLen < skipLen || index + textLen > _size ||
+							bodyIndex + ( textLen - skipLen ) > bodyByte.Length ) {
 							logger.Write( LogLevel.Warn, logName, "Unexpected format.(3)" );
 							return false;
 						}
 						
-						Buffer.BlockCopy( _data, index + commentLen, bodyByte, bodyIndex, onlyLen - commentLen);
+						Buffer.BlockCopy( _data, index + skipLen, bodyByte, bodyIndex, textLen - skipLen);
 						
-						bodyIndex += onlyLen - commentLen;
-						index += onlyLen;
+						bodyIndex += textLen - skipLen;
+						index += textLen;
 					} else if ( secondByte == 0x2f ) {
 						// End of track: the text read so far is the body, also when no 0xB0 came.
 						this.body = Encoding.GetEncoding( "Shift-JIS" ).GetString( bodyByte, 0, bodyIndex );
@@ -165,17 +164,17 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer {
 			string currentSectionName = "";
 			
 			StringReader reader = new StringReader( this.body );
-			string temp;
+			string line;
 			
-			while ( ( temp = reader.ReadLine() ) != null ) {
+			while ( ( line = reader.ReadLine() ) != null ) {
 				// The pattern matches any line holding a "]", so a key or value containing "]" is
 				// also taken as a section header.
-				if ( Regex.IsMatch( temp, @"\[*\]" ) ) {
-					currentSectionName = temp.Replace( "[", "" ).Replace( "]", "" );
+				if ( Regex.IsMatch( line, @"\[*\]" ) ) {
+					currentSectionName = line.Replace( "[", "" ).Replace( "]", "" );
 					if ( !this.sections.ContainsKey( currentSectionName ) )
 						this.sections.Add( currentSectionName, new Dictionary<string, string>() );
 				} else {
-					string[] words = temp.Split( "=".ToCharArray(), 2 );
+					string[] words = line.Split( "=".ToCharArray(), 2 );
 					if ( words.Length == 2 ) {
 						// Throws if a key=value line comes before any header, since the "" section
 						// is never created. A repeated key keeps its last value.
@@ -220,9 +219,9 @@ namespace TelnoNo.Plugins.Extensions.VSQEX.Analyzer {
 						IDictionary<string, string> lyricHandleSection = this.GetSection( lyricHandleID );
 						// L0 is split into at most three parts: quoted lyric, quoted phoneme, then
 						// the rest.
-						string[] temp = lyricHandleSection["L0"].Split( ",".ToCharArray(), 3 );
-						t.Text	= temp[0].Replace( "\"", "" );
-						t.Sound = temp[1].Replace( "\"", "" );
+						string[] param = lyricHandleSection["L0"].Split( ",".ToCharArray(), 3 );
+						t.Text	= param[0].Replace( "\"", "" );
+						t.Sound = param[1].Replace( "\"", "" );
 
 					} catch {
 						t = null;
