@@ -489,25 +489,25 @@ namespace TelnoNo.Plugins.Extensions.VSQEX
 
                 tabControlTracks.TabPages.Add(raw);
 
-                TextBox rawT = new TextBox();
-                raw.Controls.Add(rawT);
-                rawT.Multiline = true;
-                rawT.Dock = DockStyle.Fill;
-                rawT.ReadOnly = true;
-                rawT.ScrollBars = ScrollBars.Both;
+                TextBox rawBox = new TextBox();
+                raw.Controls.Add(rawBox);
+                rawBox.Multiline = true;
+                rawBox.Dock = DockStyle.Fill;
+                rawBox.ReadOnly = true;
+                rawBox.ScrollBars = ScrollBars.Both;
                 // Lines are split on bare line feeds, which a multiline TextBox does not break on,
                 // so each is widened to CR LF.
-                rawT.Text = track.Body.Replace("\n", "\r\n");
+                rawBox.Text = track.Body.Replace("\n", "\r\n");
 
-                TabPage analized = new TabPage(track.Name + " - analized");
-                tabControlTracks.TabPages.Add(analized);
+                TabPage analyzed = new TabPage(track.Name + " - analized");
+                tabControlTracks.TabPages.Add(analyzed);
 
-                TextBox anaT = new TextBox();
-                analized.Controls.Add(anaT);
-                anaT.Multiline = true;
-                anaT.Dock = DockStyle.Fill;
-                anaT.ScrollBars = ScrollBars.Both;
-                anaT.ReadOnly = true;
+                TextBox analyzedBox = new TextBox();
+                analyzed.Controls.Add(analyzedBox);
+                analyzedBox.Multiline = true;
+                analyzedBox.Dock = DockStyle.Fill;
+                analyzedBox.ScrollBars = ScrollBars.Both;
+                analyzedBox.ReadOnly = true;
                 VSQTimeTable timeTable = track.GetTimeTable();
                 String text = "";
                 foreach (VSQTimeUnit unit in timeTable.GetUnits())
@@ -519,7 +519,7 @@ namespace TelnoNo.Plugins.Extensions.VSQEX
                     text += string.Format("time {0} sec. + {1} sec. --- \"{2}\" ({3}) \r\n",
                         start.ToString(), (end - start).ToString(), unit.Text, unit.Sound);
                 }
-                anaT.Text = text;
+                analyzedBox.Text = text;
             }
 
         }
