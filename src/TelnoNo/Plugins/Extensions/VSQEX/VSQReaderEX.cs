@@ -76,9 +76,9 @@ namespace TelnoNo.Plugins.Extensions.VSQEX
                     // after its start, whichever is earlier. At 120 BPM with 480 ticks per
                     // quarter, a 480-tick note has its eighth at 0.0625 s, so the switch is at
                     // 0.05 s.
-                    double chenge = f.VSQ.ConvertTimeToSecond(timeUnit.Time + timeUnit.Length / 8);
+                    double eighth = f.VSQ.ConvertTimeToSecond(timeUnit.Time + timeUnit.Length / 8);
                     double mid = f.VSQ.ConvertTimeToSecond(timeUnit.Time) + 0.05;
-                    double change = ((chenge > mid) ? mid : chenge);
+                    double change = ((eighth > mid) ? mid : eighth);
                     double end = f.VSQ.ConvertTimeToSecond(timeUnit.Time + timeUnit.Length);
 
                     Unit unit1 = new Unit();
@@ -105,8 +105,7 @@ namespace TelnoNo.Plugins.Extensions.VSQEX
 
         internal static Table CreateObject(string _filename)
         {
-            VSQReaderEX reader = new VSQReaderEX();
-            return reader.CreateTable(_filename);
+            return new VSQReaderEX().CreateTable(_filename);
            
         }
 
