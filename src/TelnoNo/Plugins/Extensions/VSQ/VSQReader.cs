@@ -15,11 +15,11 @@ namespace TelnoNo.Plugins.Extensions.VSQ
 		/// Returns true only for an exact, case-sensitive match against the listed symbols;
 		/// anything else counts as a consonant.
 		/// </summary>
-		private bool isVowel(string ss){
+		private bool isVowel(string symbol){
 			string[] vowels = {"a","i","M","e","o","V","{","Q@","@r","@","aI","aU","i:","I","I@","U","u:","U@","e","eI","e@","Q","O:","OI","O@","@U"};
 			int i;
 			for (i = 0;i<vowels.Length;i++) {
-				if(ss==vowels[i]){
+				if(symbol==vowels[i]){
 					break;
 				}
 			}
@@ -157,8 +157,7 @@ namespace TelnoNo.Plugins.Extensions.VSQ
 
 		internal static Table CreateObject(string _filename)
 		{
-			VSQReader sfj = new VSQReader();
-			return sfj.CreateTable(_filename);
+			return new VSQReader().CreateTable(_filename);
 		}
 
 		public override bool HasPluginConfig()
