@@ -519,172 +519,172 @@ namespace TelnoNo.RsiEditor
 				//自動目と自動口は、リソースが使われてる場合固定で書いとく
 				//eshiの互換性維持のため
 				elm.AppendChild(doc.CreateComment("その他"));
-				XmlElement elmACGen;
-				XmlElement elmgenQue;
+				XmlElement elmEntry;
+				XmlElement elmChild;
 				// The auto eye animation plays normal, thin, close, thin, normal, so a blink opens
 				// again in reverse order.
-				elmACGen = doc.CreateElement("Animation");
-					elmACGen.SetAttribute("name", "eye_auto_set");
-					elmACGen.SetAttribute("trigger", "目自動");
-					elmACGen.SetAttribute("size", siz);
-					elmACGen.SetAttribute("count", "33");
-					elmACGen.SetAttribute("interval", "0.15");
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "0");
-						elmgenQue.SetAttribute("imageName", "auto_eye_normal");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "1");
-						elmgenQue.SetAttribute("imageName", "auto_eye_thin");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "2");
-						elmgenQue.SetAttribute("imageName", "auto_eye_close");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "3");
-						elmgenQue.SetAttribute("imageName", "auto_eye_thin");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "4");
-						elmgenQue.SetAttribute("imageName", "auto_eye_normal");
-						elmACGen.AppendChild(elmgenQue);
-				elm.AppendChild(elmACGen);
+				elmEntry = doc.CreateElement("Animation");
+					elmEntry.SetAttribute("name", "eye_auto_set");
+					elmEntry.SetAttribute("trigger", "目自動");
+					elmEntry.SetAttribute("size", siz);
+					elmEntry.SetAttribute("count", "33");
+					elmEntry.SetAttribute("interval", "0.15");
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "0");
+						elmChild.SetAttribute("imageName", "auto_eye_normal");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "1");
+						elmChild.SetAttribute("imageName", "auto_eye_thin");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "2");
+						elmChild.SetAttribute("imageName", "auto_eye_close");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "3");
+						elmChild.SetAttribute("imageName", "auto_eye_thin");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "4");
+						elmChild.SetAttribute("imageName", "auto_eye_normal");
+						elmEntry.AppendChild(elmChild);
+				elm.AppendChild(elmEntry);
 
-				elmACGen = doc.CreateElement("Set");
-					elmACGen.SetAttribute("name", "eye_manual_set");
-					elmACGen.SetAttribute("trigger", "目手動");
-					elmACGen.SetAttribute("size", siz);
+				elmEntry = doc.CreateElement("Set");
+					elmEntry.SetAttribute("name", "eye_manual_set");
+					elmEntry.SetAttribute("trigger", "目手動");
+					elmEntry.SetAttribute("size", siz);
 					// count is always three fixed eyes plus the extras, for example two extras
 					// give "5" and indexes 0 to 4.
-					elmACGen.SetAttribute("count", string.Format("{0}",3 + eyecnt));
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "0");
-						elmgenQue.SetAttribute("imageName", "eye_close");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "1");
-						elmgenQue.SetAttribute("imageName", "eye_normal");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "2");
-						elmgenQue.SetAttribute("imageName", "eye_thin");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
+					elmEntry.SetAttribute("count", string.Format("{0}",3 + eyecnt));
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "0");
+						elmChild.SetAttribute("imageName", "eye_close");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "1");
+						elmChild.SetAttribute("imageName", "eye_normal");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "2");
+						elmChild.SetAttribute("imageName", "eye_thin");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
 					for(int i = 0; i < eyecnt; i++)
 					{
-						elmgenQue = doc.CreateElement("Image");
-							elmgenQue.SetAttribute("index", string.Format("{0}", 3 + i));
-							elmgenQue.SetAttribute("imageName", "eye_"+ this.EyeAddName[i]);
-							elmgenQue.SetAttribute("offset", "0,0");
-							elmACGen.AppendChild(elmgenQue);
+						elmChild = doc.CreateElement("Image");
+							elmChild.SetAttribute("index", string.Format("{0}", 3 + i));
+							elmChild.SetAttribute("imageName", "eye_"+ this.EyeAddName[i]);
+							elmChild.SetAttribute("offset", "0,0");
+							elmEntry.AppendChild(elmChild);
 					}
-				elm.AppendChild(elmACGen);
+				elm.AppendChild(elmEntry);
 
-				elmACGen = doc.CreateElement("Set");
-					elmACGen.SetAttribute("name", "mouth_auto_set");
-					elmACGen.SetAttribute("trigger", "口自動");
-					elmACGen.SetAttribute("size", siz);
-					elmACGen.SetAttribute("count", "1");
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "0");
+				elmEntry = doc.CreateElement("Set");
+					elmEntry.SetAttribute("name", "mouth_auto_set");
+					elmEntry.SetAttribute("trigger", "口自動");
+					elmEntry.SetAttribute("size", siz);
+					elmEntry.SetAttribute("count", "1");
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "0");
 						// "mouth" matches no Image written in this file.
-						elmgenQue.SetAttribute("imageName", "mouth");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-				elm.AppendChild(elmACGen);
+						elmChild.SetAttribute("imageName", "mouth");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+				elm.AppendChild(elmEntry);
 
 
-				elmACGen = doc.CreateElement("Set");
-					elmACGen.SetAttribute("name", "mouth_manual_set");
-					elmACGen.SetAttribute("trigger", "口手動");
-					elmACGen.SetAttribute("size", siz);
+				elmEntry = doc.CreateElement("Set");
+					elmEntry.SetAttribute("name", "mouth_manual_set");
+					elmEntry.SetAttribute("trigger", "口手動");
+					elmEntry.SetAttribute("size", siz);
 					// count is always seven fixed mouths plus the extras, for example one extra
 					// gives "8". mouth_aa is not in this set, although it has an Image and a
 					// trigger.
-					elmACGen.SetAttribute("count", string.Format("{0}",7 + mouthcnt));
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "0");
-						elmgenQue.SetAttribute("imageName", "mouth_a");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "1");
-						elmgenQue.SetAttribute("imageName", "mouth_n");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "2");
-						elmgenQue.SetAttribute("imageName", "mouth_e");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "3");
-						elmgenQue.SetAttribute("imageName", "mouth_i");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "4");
-						elmgenQue.SetAttribute("imageName", "mouth_o");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "5");
-						elmgenQue.SetAttribute("imageName", "mouth_u");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "6");
-						elmgenQue.SetAttribute("imageName", "mouth_xo");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
+					elmEntry.SetAttribute("count", string.Format("{0}",7 + mouthcnt));
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "0");
+						elmChild.SetAttribute("imageName", "mouth_a");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "1");
+						elmChild.SetAttribute("imageName", "mouth_n");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "2");
+						elmChild.SetAttribute("imageName", "mouth_e");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "3");
+						elmChild.SetAttribute("imageName", "mouth_i");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "4");
+						elmChild.SetAttribute("imageName", "mouth_o");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "5");
+						elmChild.SetAttribute("imageName", "mouth_u");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "6");
+						elmChild.SetAttribute("imageName", "mouth_xo");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
 					for(int i = 0; i < mouthcnt; i++)
 					{
-						elmgenQue = doc.CreateElement("Image");
-							elmgenQue.SetAttribute("index", string.Format("{0}", 7 + i));
-							elmgenQue.SetAttribute("imageName", "mouth_"+ this.MouthAddName[i]);
-							elmgenQue.SetAttribute("offset", "0,0");
-							elmACGen.AppendChild(elmgenQue);
+						elmChild = doc.CreateElement("Image");
+							elmChild.SetAttribute("index", string.Format("{0}", 7 + i));
+							elmChild.SetAttribute("imageName", "mouth_"+ this.MouthAddName[i]);
+							elmChild.SetAttribute("offset", "0,0");
+							elmEntry.AppendChild(elmChild);
 					}
-				elm.AppendChild(elmACGen);
+				elm.AppendChild(elmEntry);
 
 
 
 				elm.AppendChild(doc.CreateComment("ルート"));
 				// The root Set stacks the base picture under the four eye and mouth sets; its
 				// imageName values refer to the names of the Animation and Set elements above.
-				elmACGen = doc.CreateElement("Set");
-					elmACGen.SetAttribute("name", "root");
-					elmACGen.SetAttribute("size", siz);
-					elmACGen.SetAttribute("count", "5");
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "0");
-						elmgenQue.SetAttribute("imageName", "base");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "1");
-						elmgenQue.SetAttribute("imageName", "eye_auto_set");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "2");
-						elmgenQue.SetAttribute("imageName", "eye_manual_set");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "3");
-						elmgenQue.SetAttribute("imageName", "mouth_auto_set");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Image");
-						elmgenQue.SetAttribute("index", "4");
-						elmgenQue.SetAttribute("imageName", "mouth_manual_set");
-						elmgenQue.SetAttribute("offset", "0,0");
-						elmACGen.AppendChild(elmgenQue);
-				elm.AppendChild(elmACGen);
+				elmEntry = doc.CreateElement("Set");
+					elmEntry.SetAttribute("name", "root");
+					elmEntry.SetAttribute("size", siz);
+					elmEntry.SetAttribute("count", "5");
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "0");
+						elmChild.SetAttribute("imageName", "base");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "1");
+						elmChild.SetAttribute("imageName", "eye_auto_set");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "2");
+						elmChild.SetAttribute("imageName", "eye_manual_set");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "3");
+						elmChild.SetAttribute("imageName", "mouth_auto_set");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Image");
+						elmChild.SetAttribute("index", "4");
+						elmChild.SetAttribute("imageName", "mouth_manual_set");
+						elmChild.SetAttribute("offset", "0,0");
+						elmEntry.AppendChild(elmChild);
+				elm.AppendChild(elmEntry);
 
 
 				elmSing.AppendChild(elm); // images要素（これまで作ったのをここでつける）
@@ -692,103 +692,103 @@ namespace TelnoNo.RsiEditor
 
 				elm = doc.CreateElement("Triggers");
 
-				elmACGen = doc.CreateElement("Trigger");
+				elmEntry = doc.CreateElement("Trigger");
 					// Only the two automatic triggers start switched on. Each automatic trigger
 					// shares a group with its manual counterpart.
-					elmACGen.SetAttribute("default", "on");
-					elmACGen.SetAttribute("name", "目自動");
-					elmACGen.SetAttribute("group", "目制御");
-					elmACGen.SetAttribute("preview", this.EyeNormal.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "目手動");
-					elmACGen.SetAttribute("group", "目制御");
-					elmACGen.SetAttribute("preview", this.EyeNormal.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("default", "on");
-					elmACGen.SetAttribute("name", "口自動");
-					elmACGen.SetAttribute("group", "口制御");
-					elmACGen.SetAttribute("preview", this.MouthA.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "口手動");
-					elmACGen.SetAttribute("group", "口制御");
-					elmACGen.SetAttribute("preview", this.MouthA.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "通常");
-					elmACGen.SetAttribute("group", "目");
-					elmACGen.SetAttribute("preview", this.EyeNormal.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "閉目");
-					elmACGen.SetAttribute("group", "目");
-					elmACGen.SetAttribute("preview", this.EyeClose.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "薄目");
-					elmACGen.SetAttribute("group", "目");
-					elmACGen.SetAttribute("preview", this.EyeThin.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
+					elmEntry.SetAttribute("default", "on");
+					elmEntry.SetAttribute("name", "目自動");
+					elmEntry.SetAttribute("group", "目制御");
+					elmEntry.SetAttribute("preview", this.EyeNormal.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "目手動");
+					elmEntry.SetAttribute("group", "目制御");
+					elmEntry.SetAttribute("preview", this.EyeNormal.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("default", "on");
+					elmEntry.SetAttribute("name", "口自動");
+					elmEntry.SetAttribute("group", "口制御");
+					elmEntry.SetAttribute("preview", this.MouthA.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "口手動");
+					elmEntry.SetAttribute("group", "口制御");
+					elmEntry.SetAttribute("preview", this.MouthA.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "通常");
+					elmEntry.SetAttribute("group", "目");
+					elmEntry.SetAttribute("preview", this.EyeNormal.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "閉目");
+					elmEntry.SetAttribute("group", "目");
+					elmEntry.SetAttribute("preview", this.EyeClose.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "薄目");
+					elmEntry.SetAttribute("group", "目");
+					elmEntry.SetAttribute("preview", this.EyeThin.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
 				for(int i = 0; i < eyecnt; i++)
 				{
-					elmACGen = doc.CreateElement("Trigger");
+					elmEntry = doc.CreateElement("Trigger");
 						// The extra eye trigger name is the label, the "trigger" attribute written on
 						// its Image.
-						elmACGen.SetAttribute("name", this.EyeAddName[i]);
-						elmACGen.SetAttribute("group", "目");
-						elmACGen.SetAttribute("preview", this.EyeAdd[i].Replace("\\","/"));
-						elm.AppendChild(elmACGen);
+						elmEntry.SetAttribute("name", this.EyeAddName[i]);
+						elmEntry.SetAttribute("group", "目");
+						elmEntry.SetAttribute("preview", this.EyeAdd[i].Replace("\\","/"));
+						elm.AppendChild(elmEntry);
 				}
 
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "あ");
-					elmACGen.SetAttribute("group", "口");
-					elmACGen.SetAttribute("preview", this.MouthA.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "ああ");
-					elmACGen.SetAttribute("group", "口");
-					elmACGen.SetAttribute("preview", this.MouthAa.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "ん");
-					elmACGen.SetAttribute("group", "口");
-					elmACGen.SetAttribute("preview", this.MouthN.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "え");
-					elmACGen.SetAttribute("group", "口");
-					elmACGen.SetAttribute("preview", this.MouthE.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "い");
-					elmACGen.SetAttribute("group", "口");
-					elmACGen.SetAttribute("preview", this.MouthI.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "お");
-					elmACGen.SetAttribute("group", "口");
-					elmACGen.SetAttribute("preview", this.MouthO.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "う");
-					elmACGen.SetAttribute("group", "口");
-					elmACGen.SetAttribute("preview", this.MouthU.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
-				elmACGen = doc.CreateElement("Trigger");
-					elmACGen.SetAttribute("name", "ぉ");
-					elmACGen.SetAttribute("group", "口");
-					elmACGen.SetAttribute("preview", this.MouthXo.Replace("\\","/"));
-				elm.AppendChild(elmACGen);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "あ");
+					elmEntry.SetAttribute("group", "口");
+					elmEntry.SetAttribute("preview", this.MouthA.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "ああ");
+					elmEntry.SetAttribute("group", "口");
+					elmEntry.SetAttribute("preview", this.MouthAa.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "ん");
+					elmEntry.SetAttribute("group", "口");
+					elmEntry.SetAttribute("preview", this.MouthN.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "え");
+					elmEntry.SetAttribute("group", "口");
+					elmEntry.SetAttribute("preview", this.MouthE.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "い");
+					elmEntry.SetAttribute("group", "口");
+					elmEntry.SetAttribute("preview", this.MouthI.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "お");
+					elmEntry.SetAttribute("group", "口");
+					elmEntry.SetAttribute("preview", this.MouthO.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "う");
+					elmEntry.SetAttribute("group", "口");
+					elmEntry.SetAttribute("preview", this.MouthU.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
+				elmEntry = doc.CreateElement("Trigger");
+					elmEntry.SetAttribute("name", "ぉ");
+					elmEntry.SetAttribute("group", "口");
+					elmEntry.SetAttribute("preview", this.MouthXo.Replace("\\","/"));
+				elm.AppendChild(elmEntry);
 				for(int i = 0; i < mouthcnt; i++)
 				{
-					elmACGen = doc.CreateElement("Trigger");
-						elmACGen.SetAttribute("name", this.MouthAddName[i]);
-						elmACGen.SetAttribute("group", "口");
-						elmACGen.SetAttribute("preview", this.MouthAdd[i].Replace("\\","/"));
-						elm.AppendChild(elmACGen);
+					elmEntry = doc.CreateElement("Trigger");
+						elmEntry.SetAttribute("name", this.MouthAddName[i]);
+						elmEntry.SetAttribute("group", "口");
+						elmEntry.SetAttribute("preview", this.MouthAdd[i].Replace("\\","/"));
+						elm.AppendChild(elmEntry);
 				}
 
 				elmSing.AppendChild(elm); // triggers要素（これまで作ったのをここでつける）
@@ -799,77 +799,77 @@ namespace TelnoNo.RsiEditor
 
 				// Each Selection lists triggers that may not be on together: auto and manual for
 				// eyes, auto and manual for mouths, then all eye shapes, then all mouth shapes.
-				elmACGen = doc.CreateElement("Selection");
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "目自動");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "目手動");
-						elmACGen.AppendChild(elmgenQue);
-				elm.AppendChild(elmACGen);
+				elmEntry = doc.CreateElement("Selection");
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "目自動");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "目手動");
+						elmEntry.AppendChild(elmChild);
+				elm.AppendChild(elmEntry);
 
 
-				elmACGen = doc.CreateElement("Selection");
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "口自動");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "口手動");
-						elmACGen.AppendChild(elmgenQue);
-				elm.AppendChild(elmACGen);
+				elmEntry = doc.CreateElement("Selection");
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "口自動");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "口手動");
+						elmEntry.AppendChild(elmChild);
+				elm.AppendChild(elmEntry);
 
 
-				elmACGen = doc.CreateElement("Selection");
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "通常");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "閉目");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "薄目");
-						elmACGen.AppendChild(elmgenQue);
+				elmEntry = doc.CreateElement("Selection");
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "通常");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "閉目");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "薄目");
+						elmEntry.AppendChild(elmChild);
 					for(int i = 0; i < eyecnt; i++)
 					{
-						elmgenQue = doc.CreateElement("Item");
-							elmgenQue.SetAttribute("Trigger", this.EyeAddName[i]);
-							elmACGen.AppendChild(elmgenQue);
+						elmChild = doc.CreateElement("Item");
+							elmChild.SetAttribute("Trigger", this.EyeAddName[i]);
+							elmEntry.AppendChild(elmChild);
 					}
-				elm.AppendChild(elmACGen);
+				elm.AppendChild(elmEntry);
 
 
-				elmACGen = doc.CreateElement("Selection");
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "あ");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "ああ");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "ん");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "え");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "い");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "お");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "う");
-						elmACGen.AppendChild(elmgenQue);
-					elmgenQue = doc.CreateElement("Item");
-						elmgenQue.SetAttribute("Trigger", "ぉ");
-						elmACGen.AppendChild(elmgenQue);
+				elmEntry = doc.CreateElement("Selection");
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "あ");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "ああ");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "ん");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "え");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "い");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "お");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "う");
+						elmEntry.AppendChild(elmChild);
+					elmChild = doc.CreateElement("Item");
+						elmChild.SetAttribute("Trigger", "ぉ");
+						elmEntry.AppendChild(elmChild);
 					for(int i = 0; i < mouthcnt; i++)
 					{
-						elmgenQue = doc.CreateElement("Item");
-							elmgenQue.SetAttribute("Trigger", this.MouthAddName[i]);
-							elmACGen.AppendChild(elmgenQue);
+						elmChild = doc.CreateElement("Item");
+							elmChild.SetAttribute("Trigger", this.MouthAddName[i]);
+							elmEntry.AppendChild(elmChild);
 					}
-				elm.AppendChild(elmACGen);
+				elm.AppendChild(elmEntry);
 
 
 				//---------------------------------------------------
