@@ -61,8 +61,8 @@ namespace TelnoNo.TimeLines
 		/// </summary>
 		public double Start
 		{
-			get { if( start <= 0f ) return start; return start; }
-			set { if( value <= 0f ) start = value;else start = value; }
+			get { return start; }
+			set { start = value; }
 		}
 
 		/// <summary>
@@ -70,8 +70,8 @@ namespace TelnoNo.TimeLines
 		/// </summary>
 		public double End
 		{
-			get { if( end < 0 ) return end; return end; }
-			set { if( value < 0f ) end = value;else end = value; }
+			get { return end; }
+			set { end = value; }
 		}
 
 		/// <summary>
