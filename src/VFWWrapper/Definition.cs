@@ -95,7 +95,7 @@ namespace VFWWrapper
 			public IntPtr lpState;
 			public int cbState;
 			/// <summary>
-			/// Inverse of ToAVICOMPRESSOPTIONS: a positive lKey or lDataRate turns on the matching
+			/// Inverse of ToCOMPVARS: a positive lKey or lDataRate turns on the matching
 			/// flag, and the rate is scaled back up by 1024, e.g. 2000 becomes 2,048,000. The
 			/// stream type is always forced to video, and the codec state pointer is shared, not
 			/// copied, so whoever frees it frees it for both.
