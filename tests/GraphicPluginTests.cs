@@ -20,7 +20,7 @@ using TextConfig = TelnoNo.Plugins.Extensions.TextObject.Config;
 namespace TelnoNo.Tests
 {
 	/// <summary>
-	/// The graphic-object plug-ins 007 SimpleImage and 008 TextObject and the mappings of 003.
+	/// The graphic-object plug-ins SimpleImage and TextObject and the mappings of DefaultExtMapping.
 	/// </summary>
 	[Collection("ApplicationManager")]
 	public class GraphicPluginTests
